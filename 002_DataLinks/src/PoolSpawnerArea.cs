@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Strategy for placing a freshly spawned object.
+/// </summary>
+public abstract class PoolSpawnerArea : MonoBehaviour {
+	
+	public abstract void RandomizeObjectLocation(ObjectPoolObj obj);
+}
