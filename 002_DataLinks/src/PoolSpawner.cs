@@ -14,6 +14,7 @@ public class PoolSpawner : ObjectPool {
 	public PoolSpawnerArea area;
 
 	void Awake(){
+		PoolAwake();
 		SpawnerAwake();
 	}
 	

@@ -17,12 +17,10 @@ public class TransitionR_Ads : TransitionResponse {
 	}
 	
 	public override bool InterruptTransitionClosed(BaseDelegate continueCallback){
-		// Returning true means this response takes over continuing; below minimumGameTime that
-		// continue callback is not called here.
-		if(GameStuff.BaseGame.baseGame != null){
-			if(GameStuff.BaseGame.baseGame.gameTime >= minimumGameTime){
-				DataLink.ads.ShowFullscreen(continueCallback);
-			}
+		// Returning true means this response takes over continuing: the ad's close continues it.
+		// Below minimumGameTime the transition goes on by itself.
+		if(GameStuff.BaseGame.baseGame != null && GameStuff.BaseGame.baseGame.gameTime >= minimumGameTime){
+			DataLink.ads.ShowFullscreen(continueCallback);
 			return true;
 		}
 		return false;

@@ -23,7 +23,7 @@ namespace DataLinks {
       }
     }
     
-    public void SetExternal (string isExternal) {
+    public void SetDorvitec (string isExternal) {
       // Receives "true" or "false" from page script. Convert.ToBoolean throws on any other text.
       externalSite = !System.Convert.ToBoolean(isExternal);
     }

@@ -18,9 +18,7 @@ namespace OverlayUI {
 		public override void StartClose(){
 			base.StartClose ();
 			
-			// There is no callback here, so ClosedComplete is never reached from the close
-			// activation.
-			closeActivation.Activate(null);
+			closeActivation.Activate(ActivationComplete);
 		}
 		
 		protected void ActivationComplete(Activators.Activator act){

@@ -132,7 +132,8 @@ namespace OverlayUI {
 		public void CentreOverlay (Overlay overlay) {
 
 			Vector3 pos = overlay.transform.position;
-			Transform trans = overlayCamera.GetAlignmentAnchor (overlay.alignment).transform;
+			AutoRes_Anchor anchor = overlayCamera.GetAlignmentAnchor (overlay.alignment);
+			Transform trans = anchor != null ? anchor.transform : null;
 			//if ther is no attachment in the anchors we just use the camera
 			if (trans == null) {
 				trans = overlayCamera.useCamera.transform;

@@ -1,0 +1,4 @@
+namespace Activators
+{
+	public delegate void ActivatorDelegate(Activator activator);
+}

@@ -1,0 +1,51 @@
+// Stand-in for Unity: the input feed of the Engine driver (stand-in only; Unity reads real devices).
+namespace UnityEngine
+{
+	/// <summary>
+	/// A down or up fed before Engine.Step is seen by Input during exactly that next frame; a button
+	/// or key stays held from its down until its up.
+	/// </summary>
+	public static partial class Engine
+	{
+		public static Vector3 mousePosition
+		{
+			get { return Input.mousePositionFeed; }
+			set { Input.mousePositionFeed = value; }
+		}
+
+		public static void MouseDown(int button)
+		{
+			Input.QueueMouseDown(button);
+		}
+
+		public static void MouseUp(int button)
+		{
+			Input.QueueMouseUp(button);
+		}
+
+		public static void KeyDown(KeyCode key)
+		{
+			Input.QueueKeyDown(key);
+		}
+
+		public static void KeyUp(KeyCode key)
+		{
+			Input.QueueKeyUp(key);
+		}
+
+		// Kept until set again.
+		public static void SetAxis(string axisName, float value)
+		{
+			Input.SetAxis(axisName, value);
+		}
+
+		/// <summary>
+		/// The touches of the next frame, as given; after it they carry on by themselves (began or
+		/// moved become stationary, ended or cancelled go) until touches are set again.
+		/// </summary>
+		public static void SetTouches(params Touch[] touches)
+		{
+			Input.QueueTouches(touches);
+		}
+	}
+}

@@ -1,0 +1,185 @@
+// Stand-in for Unity: UnityEngine.Input, fed by the host or a test through Engine (EngineInput.cs).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		internal static Vector3 mousePositionFeed;
+
+		// Downs and ups fed since the last frame began; BeginFrame makes them this frame's.
+		private static List<int> queuedMouseDowns = new List<int>();
+		private static List<int> queuedMouseUps = new List<int>();
+		private static List<KeyCode> queuedKeyDowns = new List<KeyCode>();
+		private static List<KeyCode> queuedKeyUps = new List<KeyCode>();
+		private static Touch[] queuedTouches;
+
+		private static HashSet<int> mouseDowns = new HashSet<int>();
+		private static HashSet<int> mouseUps = new HashSet<int>();
+		private static HashSet<int> mouseHeld = new HashSet<int>();
+		private static HashSet<KeyCode> keyDowns = new HashSet<KeyCode>();
+		private static HashSet<KeyCode> keyUps = new HashSet<KeyCode>();
+		private static HashSet<KeyCode> keyHeld = new HashSet<KeyCode>();
+		private static Dictionary<string, float> axes = new Dictionary<string, float>();
+		private static Touch[] currentTouches = new Touch[0];
+
+		public static Vector3 mousePosition
+		{
+			get { return mousePositionFeed; }
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return mouseHeld.Contains(button);
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return mouseDowns.Contains(button);
+		}
+
+		public static bool GetMouseButtonUp(int button)
+		{
+			return mouseUps.Contains(button);
+		}
+
+		public static bool GetKey(KeyCode key)
+		{
+			return keyHeld.Contains(key);
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return keyDowns.Contains(key);
+		}
+
+		public static bool GetKeyUp(KeyCode key)
+		{
+			return keyUps.Contains(key);
+		}
+
+		// An axis keeps the value it was last set to; unknown axes read 0.
+		public static float GetAxis(string axisName)
+		{
+			float value;
+			axes.TryGetValue(axisName, out value);
+			return value;
+		}
+
+		public static Touch[] touches
+		{
+			get { return (Touch[])currentTouches.Clone(); }
+		}
+
+		public static int touchCount
+		{
+			get { return currentTouches.Length; }
+		}
+
+		internal static void QueueMouseDown(int button)
+		{
+			queuedMouseDowns.Add(button);
+		}
+
+		internal static void QueueMouseUp(int button)
+		{
+			queuedMouseUps.Add(button);
+		}
+
+		internal static void QueueKeyDown(KeyCode key)
+		{
+			queuedKeyDowns.Add(key);
+		}
+
+		internal static void QueueKeyUp(KeyCode key)
+		{
+			queuedKeyUps.Add(key);
+		}
+
+		internal static void SetAxis(string axisName, float value)
+		{
+			axes[axisName] = value;
+		}
+
+		internal static void QueueTouches(Touch[] touches)
+		{
+			queuedTouches = (Touch[])touches.Clone();
+		}
+
+		/// <summary>
+		/// Called by Engine.Step as a frame begins: what was fed since the last frame is seen during
+		/// this frame only. Touches fed last carry on as Unity's do: a touch that began or moved is
+		/// stationary the next frame, and one that ended or was cancelled is gone.
+		/// </summary>
+		internal static void BeginFrame()
+		{
+			mouseDowns.Clear();
+			mouseUps.Clear();
+			keyDowns.Clear();
+			keyUps.Clear();
+
+			for (int i = 0; i < queuedMouseDowns.Count; i++)
+			{
+				mouseDowns.Add(queuedMouseDowns[i]);
+				mouseHeld.Add(queuedMouseDowns[i]);
+			}
+			for (int i = 0; i < queuedMouseUps.Count; i++)
+			{
+				mouseUps.Add(queuedMouseUps[i]);
+				mouseHeld.Remove(queuedMouseUps[i]);
+			}
+			for (int i = 0; i < queuedKeyDowns.Count; i++)
+			{
+				keyDowns.Add(queuedKeyDowns[i]);
+				keyHeld.Add(queuedKeyDowns[i]);
+			}
+			for (int i = 0; i < queuedKeyUps.Count; i++)
+			{
+				keyUps.Add(queuedKeyUps[i]);
+				keyHeld.Remove(queuedKeyUps[i]);
+			}
+			queuedMouseDowns.Clear();
+			queuedMouseUps.Clear();
+			queuedKeyDowns.Clear();
+			queuedKeyUps.Clear();
+
+			if (queuedTouches != null)
+			{
+				currentTouches = queuedTouches;
+				queuedTouches = null;
+			}
+			else
+			{
+				List<Touch> live = new List<Touch>();
+				for (int i = 0; i < currentTouches.Length; i++)
+				{
+					Touch touch = currentTouches[i];
+					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+						{ continue; }
+					touch.phase = TouchPhase.Stationary;
+					touch.deltaPosition = Vector2.zero;
+					live.Add(touch);
+				}
+				currentTouches = live.ToArray();
+			}
+		}
+
+		internal static void ResetStandIn()
+		{
+			mousePositionFeed = Vector3.zero;
+			queuedMouseDowns.Clear();
+			queuedMouseUps.Clear();
+			queuedKeyDowns.Clear();
+			queuedKeyUps.Clear();
+			queuedTouches = null;
+			mouseDowns.Clear();
+			mouseUps.Clear();
+			mouseHeld.Clear();
+			keyDowns.Clear();
+			keyUps.Clear();
+			keyHeld.Clear();
+			axes.Clear();
+			currentTouches = new Touch[0];
+		}
+	}
+}
