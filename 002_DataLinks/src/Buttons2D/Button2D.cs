@@ -74,20 +74,20 @@ namespace Buttons2D
 			{
 				buttonCollider = gameObject.GetComponent<Collider2D>();
 			}
+		}
+		
+		protected void OnEnable()
+		{
 			Button2DManager.AddButton(this);
 		}
 		
 		protected void OnDisable()
 		{
+			Button2DManager.RemoveButton(this);
 			// A press does not outlast the button being hidden, so its release elsewhere does not
 			// count as a click.
 			leftDown = false;
 			rightDown = false;
-		}
-		
-		protected void OnDestroy()
-		{
-			Button2DManager.RemoveButton(this);
 		}
 		
 		protected void LateUpdate()

@@ -78,6 +78,12 @@ namespace Buttons2D
 			{
 				addButtons.Add(button);
 			}
+			// A removal queued in the same frame is dropped, so a button hidden and shown again
+			// stays.
+			if (removeButtons != null)
+			{
+				removeButtons.Remove(button);
+			}
 		}
 		public static void RemoveButton(Button2D button)
 		{
