@@ -15,28 +15,28 @@ namespace UnityEngine
 
 		public static void MouseDown(int button)
 		{
-			Input.QueueMouseDown(button);
+			Input.queuedMouseDowns.Add(button);
 		}
 
 		public static void MouseUp(int button)
 		{
-			Input.QueueMouseUp(button);
+			Input.queuedMouseUps.Add(button);
 		}
 
 		public static void KeyDown(KeyCode key)
 		{
-			Input.QueueKeyDown(key);
+			Input.queuedKeyDowns.Add(key);
 		}
 
 		public static void KeyUp(KeyCode key)
 		{
-			Input.QueueKeyUp(key);
+			Input.queuedKeyUps.Add(key);
 		}
 
 		// Kept until set again.
 		public static void SetAxis(string axisName, float value)
 		{
-			Input.SetAxis(axisName, value);
+			Input.axes[axisName] = value;
 		}
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void SetTouches(params Touch[] touches)
 		{
-			Input.QueueTouches(touches);
+			Input.queuedTouches = (Touch[])touches.Clone();
 		}
 	}
 }

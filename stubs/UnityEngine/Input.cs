@@ -8,11 +8,11 @@ namespace UnityEngine
 		internal static Vector3 mousePositionFeed;
 
 		// Downs and ups fed since the last frame began; BeginFrame makes them this frame's.
-		private static List<int> queuedMouseDowns = new List<int>();
-		private static List<int> queuedMouseUps = new List<int>();
-		private static List<KeyCode> queuedKeyDowns = new List<KeyCode>();
-		private static List<KeyCode> queuedKeyUps = new List<KeyCode>();
-		private static Touch[] queuedTouches;
+		internal static List<int> queuedMouseDowns = new List<int>();
+		internal static List<int> queuedMouseUps = new List<int>();
+		internal static List<KeyCode> queuedKeyDowns = new List<KeyCode>();
+		internal static List<KeyCode> queuedKeyUps = new List<KeyCode>();
+		internal static Touch[] queuedTouches;
 
 		private static HashSet<int> mouseDowns = new HashSet<int>();
 		private static HashSet<int> mouseUps = new HashSet<int>();
@@ -20,7 +20,7 @@ namespace UnityEngine
 		private static HashSet<KeyCode> keyDowns = new HashSet<KeyCode>();
 		private static HashSet<KeyCode> keyUps = new HashSet<KeyCode>();
 		private static HashSet<KeyCode> keyHeld = new HashSet<KeyCode>();
-		private static Dictionary<string, float> axes = new Dictionary<string, float>();
+		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
 		private static Touch[] currentTouches = new Touch[0];
 
 		public static Vector3 mousePosition
@@ -74,36 +74,6 @@ namespace UnityEngine
 		public static int touchCount
 		{
 			get { return currentTouches.Length; }
-		}
-
-		internal static void QueueMouseDown(int button)
-		{
-			queuedMouseDowns.Add(button);
-		}
-
-		internal static void QueueMouseUp(int button)
-		{
-			queuedMouseUps.Add(button);
-		}
-
-		internal static void QueueKeyDown(KeyCode key)
-		{
-			queuedKeyDowns.Add(key);
-		}
-
-		internal static void QueueKeyUp(KeyCode key)
-		{
-			queuedKeyUps.Add(key);
-		}
-
-		internal static void SetAxis(string axisName, float value)
-		{
-			axes[axisName] = value;
-		}
-
-		internal static void QueueTouches(Touch[] touches)
-		{
-			queuedTouches = (Touch[])touches.Clone();
 		}
 
 		/// <summary>
