@@ -74,7 +74,7 @@ public class ShopManager : MonoBehaviour
 
     private void CreateShopItem(ShopItemUnlockablePair shopItemUnlockablePair)
     {
-        if(shopItemUnlockablePair.shopItemPrefab != null)
+        if(shopItemUnlockablePair.unlockablePrefab != null)
         {                
             GameObject tempShopItem = (GameObject)GameObject.Instantiate(shopItemUnlockablePair.shopItemPrefab.gameObject);
             tempShopItem.name = shopItemUnlockablePair.shopItemPrefab.name;
