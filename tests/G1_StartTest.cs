@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
 using Xunit;
 
 public class GameStartTests : EngineTest
@@ -14,5 +18,81 @@ public class GameStartTests : EngineTest
 		Restart();
 		Assert.Contains("menu: ResumeMenu", Show());
 		Assert.Equal(1, C_UnitManager.unitManager.unitProxies[0].unitData.amount);
+	}
+
+	static C_UnitManager Manager
+	{
+		get { return C_UnitManager.unitManager; }
+	}
+
+	static void Click(string name, int n = 1)
+	{
+		Assert.True(Program.Click(name, n), name);
+	}
+
+	string SavePath
+	{
+		get { return Path.Combine(saveFolder, "CapitalistGame"); }
+	}
+
+	[Fact]
+	public void G1_AutosaveAndPauseSaveAndResumeCatchesUp()
+	{
+		StartGame();
+		Wait(9f);
+		Assert.False(File.Exists(SavePath));
+		Wait(1.5f);
+		Assert.True(File.Exists(SavePath));
+
+		Click("StartButton");
+		Wait(0.3f);
+		Click("NotBought/BuyButton");
+		Wait(2f);
+		Click("RunButton");
+		Engine.Pause(true);
+		JObject save = JObject.Parse(File.ReadAllText(SavePath));
+		Assert.Equal(1, (int)save["units"]["containers"][0]["data"][0]["amount"]);
+		Assert.True((float)save["units"]["containers"][0]["data"][0]["runProgressTime"] > 0f);
+
+		DataPersist.DataPersistence.GetDataFile<C_Persistence>().lastSave = DateTime.Now.AddSeconds(-100);
+		Engine.Pause(false);
+		Assert.Equal(100, Manager.money.amount);
+		string shown = Show();
+		Assert.Contains("menu: ResumeMenu", shown);
+		Assert.Contains("ResumeMenu/EarnedWhileAway: $ 1.-", shown);
+	}
+
+	[Fact]
+	public void G1_ReloadPaysOfflineRunsOfRunningAndAutomatedBusinesses()
+	{
+		StartGame();
+		Click("StartButton");
+		Manager.money.amount = 6500;
+		Wait(0.3f);
+		Click("NotBought/BuyButton");
+		Click("NotBought/BuyButton");
+		Wait(5f);
+		Click("AutomateMenuButton");
+		Wait(0.3f);
+		Click("AutomateButton");
+		Click("AutomateMenu/BackButton");
+		Click("RunButton", 2);
+
+		// Away for five hours: the cop runs by itself for its four, the clerk's run ends once.
+		Application.Quit();
+		JObject save = JObject.Parse(File.ReadAllText(SavePath));
+		save["lastSave"] = DateTime.Now.AddHours(-5);
+		File.WriteAllText(SavePath, save.ToString());
+		Restart();
+
+		double earned = Manager.money.amount;
+		Assert.InRange(earned, 600 + 14390 * 100, 600 + 14402 * 100);
+		Assert.Contains("menu: ResumeMenu", Show());
+		Assert.Contains("ResumeMenu/EarnedWhileAway: $ " + string.Format("{0:n0}", Math.Floor(earned / 100)), Show());
+		C_Unit cop = Manager.unitProxies[0];
+		Assert.Equal(0f, cop.unitData.autoRunTimer);
+		Click("ResumeButton");
+		Wait(3f);
+		Assert.Equal(earned, Manager.money.amount);
 	}
 }

@@ -227,6 +227,7 @@ public class C_Unit: AutoInstance, DataPersist.DataInterface
 	protected void UnitBuyTimerEnd()
 	{
 		unitData.amount += unitData.currentBuyAmount;
+		unitData.currentBuyAmount = 0;
 		if(onBuyTimerEnd != null)
 		{
 			onBuyTimerEnd();

@@ -6,6 +6,7 @@ public class ScorePopupManager : ObjectPool
 	
 	void Awake()
 	{
+		PoolAwake();
 		popUps = this;
 	}
 	
