@@ -1,0 +1,344 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Buttons2D;
+using InputControl;
+using Xunit;
+
+public class ButtonInputTests : EngineTest
+{
+	class Held : Activators.Activator
+	{
+		public int activations;
+
+		protected override void OnActivate(int activationIndex)
+		{
+			activations++;
+		}
+
+		public void Finish()
+		{
+			Complete();
+		}
+	}
+
+	class KeyTaker : InputController
+	{
+		public bool take = true;
+		public int taken;
+
+		public override List<KeyCode> UsedKeyCodes()
+		{
+			return new List<KeyCode>() { KeyCode.Escape };
+		}
+
+		protected override bool OnKeyInputDown(KeyCode key)
+		{
+			taken++;
+			return take;
+		}
+	}
+
+	// A camera over -5..5 on a 100 by 100 screen, and the button manager.
+	static Camera Stand()
+	{
+		Screen.width = 100;
+		Screen.height = 100;
+		GameObject camObj = new GameObject("Camera");
+		camObj.transform.position = new Vector3(0f, 0f, -10f);
+		Camera cam = camObj.AddComponent<Camera>();
+		new GameObject("Button2DManager").AddComponent<Button2DManager>();
+		return cam;
+	}
+
+	static void BuildScene(System.Action build)
+	{
+		Engine.AddScene("Test", build);
+		Application.LoadLevel("Test");
+		Engine.Step(frame);
+	}
+
+	static Button2D NewButton(string name, Transform parent, int depth)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.AddComponent<BoxCollider2D>();
+		Button2D button = go.AddComponent<Button2D>();
+		button.collisionDepth = depth;
+		return button;
+	}
+
+	static GameObject AddEnable(Button2D button)
+	{
+		GameObject target = new GameObject(button.name + "Target");
+		target.SetActive(false);
+		Button2DR_Enable enable = button.gameObject.AddComponent<Button2DR_Enable>();
+		enable.target = target;
+		enable.on = true;
+		return target;
+	}
+
+	static Vector3 ScreenAt(float x, float y)
+	{
+		return new Vector3(50f + 10f * x, 50f + 10f * y, 0f);
+	}
+
+	static void MoveTo(float x, float y)
+	{
+		Engine.mousePosition = ScreenAt(x, y);
+		Engine.Step(frame);
+	}
+
+	static void Click(float x, float y)
+	{
+		MoveTo(x, y);
+		Engine.MouseDown(0);
+		Engine.Step(frame);
+		Engine.MouseUp(0);
+		Engine.Step(frame);
+	}
+
+	static void Tap(int finger, TouchPhase phase, float x, float y)
+	{
+		Engine.SetTouches(new Touch() { fingerId = finger, phase = phase, position = ScreenAt(x, y) });
+		Engine.Step(frame);
+	}
+
+	[Fact]
+	public void F1_ButtonHoverPressAndReleaseReachResponses()
+	{
+		ButtonSprites sprites = new ButtonSprites() { baseSprite = new Sprite(), hoverSprite = new Sprite(), clickedSprite = new Sprite() };
+		SpriteRenderer look = null;
+		GameObject target = null;
+		BuildScene(() =>
+		{
+			Stand();
+			Button2D button = NewButton("Button", null, 0);
+			look = button.gameObject.AddComponent<SpriteRenderer>();
+			Button2DR_Sprite sprite = button.gameObject.AddComponent<Button2DR_Sprite>();
+			sprite.baseRenderer = look;
+			sprite.defaultSprites = sprites;
+			target = AddEnable(button);
+		});
+		Assert.Same(sprites.baseSprite, look.sprite);
+		MoveTo(0f, 0f);
+		Assert.Same(sprites.hoverSprite, look.sprite);
+		Engine.MouseDown(0);
+		Engine.Step(frame);
+		Assert.Same(sprites.clickedSprite, look.sprite);
+		Assert.False(target.activeSelf);
+		Engine.MouseUp(0);
+		Engine.Step(frame);
+		Assert.True(target.activeSelf);
+		Assert.Same(sprites.hoverSprite, look.sprite);
+		MoveTo(3f, 3f);
+		Assert.Same(sprites.baseSprite, look.sprite);
+	}
+
+	[Fact]
+	public void F1_TopmostVisibleButtonTakesTheClick()
+	{
+		GameObject menu = null, lowTarget = null, highTarget = null;
+		BuildScene(() =>
+		{
+			Stand();
+			lowTarget = AddEnable(NewButton("Low", null, 1));
+			menu = new GameObject("Menu");
+			highTarget = AddEnable(NewButton("High", menu.transform, 2));
+		});
+		Click(0f, 0f);
+		Assert.True(highTarget.activeSelf);
+		Assert.False(lowTarget.activeSelf);
+
+		highTarget.SetActive(false);
+		menu.SetActive(false);
+		Click(0f, 0f);
+		Assert.False(highTarget.activeSelf);
+		Assert.True(lowTarget.activeSelf);
+	}
+
+	[Fact]
+	public void F1_LockedOrReleasedOffButtonGivesNoClick()
+	{
+		Button2D button = null;
+		GameObject target = null;
+		BuildScene(() =>
+		{
+			Stand();
+			button = NewButton("Button", null, 0);
+			target = AddEnable(button);
+		});
+		button.locked = true;
+		MoveTo(0f, 0f);
+		Engine.MouseDown(0);
+		Engine.Step(frame);
+		Assert.False(button.clicked);
+		Engine.MouseUp(0);
+		Engine.Step(frame);
+		Assert.False(target.activeSelf);
+
+		button.locked = false;
+		MoveTo(0f, 0f);
+		Engine.MouseDown(0);
+		Engine.Step(frame);
+		button.locked = true;
+		Engine.MouseUp(0);
+		Engine.Step(frame);
+		button.locked = false;
+		Assert.False(target.activeSelf);
+
+		Engine.MouseDown(0);
+		Engine.Step(frame);
+		MoveTo(3f, 3f);
+		Engine.MouseUp(0);
+		Engine.Step(frame);
+		Assert.False(target.activeSelf);
+
+		Click(0f, 0f);
+		Assert.True(target.activeSelf);
+	}
+
+	[Fact]
+	public void F1_TouchLiftedOnButtonClicks()
+	{
+		GameObject target = null;
+		BuildScene(() =>
+		{
+			Stand();
+			target = AddEnable(NewButton("Button", null, 0));
+		});
+		Application.platform = RuntimePlatform.Android;
+		Tap(1, TouchPhase.Began, 0f, 0f);
+		Tap(1, TouchPhase.Moved, 3f, 3f);
+		Tap(1, TouchPhase.Ended, 3f, 3f);
+		Assert.False(target.activeSelf);
+
+		Tap(2, TouchPhase.Began, 0f, 0f);
+		Tap(2, TouchPhase.Ended, 0f, 0f);
+		Assert.True(target.activeSelf);
+	}
+
+	[Fact]
+	public void F1_ActivatorLocksInputUntilItCompletes()
+	{
+		Held held = null;
+		BuildScene(() =>
+		{
+			Stand();
+			Button2D button = NewButton("Button", null, 0);
+			held = new GameObject("Held").AddComponent<Held>();
+			button.gameObject.AddComponent<Button2DR_Activator>().activateOnClick = new Activators.Activation() { activator = held };
+		});
+		Click(0f, 0f);
+		Assert.Equal(1, held.activations);
+		Assert.True(InputControls.locked);
+		Click(0f, 0f);
+		Assert.Equal(1, held.activations);
+
+		held.Finish();
+		Assert.False(InputControls.locked);
+		Click(0f, 0f);
+		Assert.Equal(2, held.activations);
+	}
+
+	[Fact]
+	public void F1_SliderFollowsDragAndMovesScrollArea()
+	{
+		Button2DR_Slider slider = null;
+		Transform area = null;
+		BuildScene(() =>
+		{
+			Camera cam = Stand();
+			Button2D button = NewButton("Slider", null, 0);
+			button.GetComponent<BoxCollider2D>().size = new Vector2(4f, 1f);
+			slider = button.gameObject.AddComponent<Button2DR_Slider>();
+			slider.parentCam = cam;
+			slider.pointA = new GameObject("A").transform;
+			slider.pointA.position = new Vector3(-2f, 0f, 0f);
+			slider.pointB = new GameObject("B").transform;
+			slider.pointB.position = new Vector3(2f, 0f, 0f);
+			slider.sliderHandle = new GameObject("Handle").transform;
+			ScrollArea scroll = new GameObject("Scroll").AddComponent<ScrollArea>();
+			scroll.slider = slider;
+			scroll.pointA = new GameObject("AreaA").transform;
+			scroll.pointB = new GameObject("AreaB").transform;
+			scroll.pointB.position = new Vector3(0f, 8f, 0f);
+			scroll.scrollArea = area = new GameObject("Area").transform;
+		});
+		MoveTo(0f, 0f);
+		Engine.MouseDown(0);
+		Engine.Step(frame);
+		MoveTo(1f, 0.3f);
+		Assert.Equal(0.75f, slider.sliderPercentage, 3);
+		Assert.Equal(1f, slider.sliderHandle.position.x, 3);
+		Assert.Equal(-6f, area.position.y, 3);
+
+		Engine.MouseUp(0);
+		Engine.Step(frame);
+		MoveTo(-1f, 0f);
+		Assert.Equal(0.75f, slider.sliderPercentage, 3);
+	}
+
+	[Fact]
+	public void F2_NewestControllerTakesTheKey()
+	{
+		KeyTaker older = new GameObject("Older").AddComponent<KeyTaker>();
+		KeyTaker newer = new GameObject("Newer").AddComponent<KeyTaker>();
+		Engine.Step(frame);
+		Engine.KeyDown(KeyCode.Escape);
+		Engine.Step(frame);
+		Assert.Equal(1, newer.taken);
+		Assert.Equal(0, older.taken);
+	}
+
+	[Fact]
+	public void F2_KeyPassesOnUntilTakenAndLockStopsIt()
+	{
+		KeyTaker older = new GameObject("Older").AddComponent<KeyTaker>();
+		KeyTaker newer = new GameObject("Newer").AddComponent<KeyTaker>();
+		newer.take = false;
+		Engine.Step(frame);
+		Engine.KeyDown(KeyCode.Escape);
+		Engine.Step(frame);
+		Assert.Equal(1, newer.taken);
+		Assert.Equal(1, older.taken);
+
+		// Shown again, the older one comes to the front.
+		newer.take = true;
+		older.gameObject.SetActive(false);
+		older.gameObject.SetActive(true);
+		Engine.KeyDown(KeyCode.Escape);
+		Engine.Step(frame);
+		Assert.Equal(1, newer.taken);
+		Assert.Equal(2, older.taken);
+
+		InputControls.LockInput();
+		Engine.KeyDown(KeyCode.Escape);
+		Engine.Step(frame);
+		Assert.Equal(2, older.taken);
+	}
+
+	[Fact]
+	public void F2_TouchesAreTrackedUntilLifted()
+	{
+		List<EasyTouch> touches = InputControls.touch.touches;
+		int ended = 0;
+		Engine.Step(frame);
+		Engine.SetTouches(new Touch() { fingerId = 1, phase = TouchPhase.Began }, new Touch() { fingerId = 2, phase = TouchPhase.Began });
+		Engine.Step(frame);
+		Assert.Equal(2, touches.Count);
+		touches[0].onEnd += () => ended++;
+		touches[1].onEnd += () => ended++;
+
+		Engine.SetTouches(new Touch() { fingerId = 2, phase = TouchPhase.Moved, position = new Vector2(5f, 6f) });
+		Engine.Step(frame);
+		Assert.Single(touches);
+		Assert.Equal(new Vector2(5f, 6f), touches[0].touch.position);
+		Assert.Equal(1, ended);
+
+		Engine.SetTouches(new Touch() { fingerId = 2, phase = TouchPhase.Ended });
+		Engine.Step(frame);
+		Engine.Step(frame);
+		Assert.Empty(touches);
+		Assert.Equal(2, ended);
+	}
+}
