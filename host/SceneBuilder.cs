@@ -129,6 +129,11 @@ public class SceneBuilder
 		tutorial.tutorialObjects.Add(Text("Step1", tutorialSteps.transform, 0f, 4.5f, "Buy another cop to earn more").gameObject);
 		tutorial.tutorialObjects.Add(Text("Step2", tutorialSteps.transform, 0f, 2.4f, "Buy a clerk").gameObject);
 		tutorial.tutorialObjects.Add(Text("Step3", tutorialSteps.transform, 0f, 0f, "Careful: the police search whoever is still being bought").gameObject);
+		// Hidden as in the editor; C_Tutorial shows the open step.
+		foreach (GameObject step in tutorial.tutorialObjects)
+		{
+			step.SetActive(false);
+		}
 
 		C_BustedSearching searching = New("BustedSearching", unitsMenu.transform, 0f, 0f).AddComponent<C_BustedSearching>();
 		searching.unitList = unitList;
