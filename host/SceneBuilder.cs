@@ -47,7 +47,7 @@ public class SceneBuilder
 		New("Button2DManager", null, 0f, 0f).AddComponent<Button2DManager>();
 
 		// Sounds: the manager with its player pool and one group, which the mute button toggles.
-		GameObject soundPlayerPrefab = NewAsset("SoundPlayer");
+		GameObject soundPlayerPrefab = Engine.NewAsset("SoundPlayer");
 		soundPlayerPrefab.AddComponent<AudioSource>();
 		soundPlayerPrefab.AddComponent<GameSoundPlayer>();
 
@@ -241,7 +241,7 @@ public class SceneBuilder
 
 	protected static C_Unit Unit(string unitName, double cost, float coefficient, float buyTime, float runTime, double revenue, int hours)
 	{
-		C_Unit unit = NewAsset(unitName).AddComponent<C_Unit>();
+		C_Unit unit = Engine.NewAsset(unitName).AddComponent<C_Unit>();
 		unit.unitName = unitName;
 		unit.icon = Blank(unitName);
 		unit.initialCost = cost;
@@ -378,7 +378,7 @@ public class SceneBuilder
 	}
 
 	/// <summary>
-	/// A button: sprite, box collider of the given size and the Button2D, with an optional label.
+	/// A button: a box collider of the given size and the Button2D, with an optional label.
 	/// </summary>
 	protected static Button2D Button(string name, Transform parent, float x, float y, float width, float height, string label)
 	{
@@ -457,11 +457,6 @@ public class SceneBuilder
 		}
 		obj.transform.localPosition = new Vector3(x, y, 0f);
 		return obj;
-	}
-
-	protected static GameObject NewAsset(string name)
-	{
-		return Engine.NewAsset(name);
 	}
 
 	/// <summary>

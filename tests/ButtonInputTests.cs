@@ -38,35 +38,6 @@ public class ButtonInputTests : EngineTest
 		}
 	}
 
-	// A camera over -5..5 on a 100 by 100 screen, and the button manager.
-	static Camera Stand()
-	{
-		Screen.width = 100;
-		Screen.height = 100;
-		GameObject camObj = new GameObject("Camera");
-		camObj.transform.position = new Vector3(0f, 0f, -10f);
-		Camera cam = camObj.AddComponent<Camera>();
-		new GameObject("Button2DManager").AddComponent<Button2DManager>();
-		return cam;
-	}
-
-	static void BuildScene(System.Action build)
-	{
-		Engine.AddScene("Test", build);
-		Application.LoadLevel("Test");
-		Engine.Step(frame);
-	}
-
-	static Button2D NewButton(string name, Transform parent, int depth)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.AddComponent<BoxCollider2D>();
-		Button2D button = go.AddComponent<Button2D>();
-		button.collisionDepth = depth;
-		return button;
-	}
-
 	static GameObject AddEnable(Button2D button)
 	{
 		GameObject target = new GameObject(button.name + "Target");
@@ -77,29 +48,15 @@ public class ButtonInputTests : EngineTest
 		return target;
 	}
 
-	static Vector3 ScreenAt(float x, float y)
-	{
-		return new Vector3(50f + 10f * x, 50f + 10f * y, 0f);
-	}
-
 	static void MoveTo(float x, float y)
 	{
-		Engine.mousePosition = ScreenAt(x, y);
-		Engine.Step(frame);
-	}
-
-	static void Click(float x, float y)
-	{
-		MoveTo(x, y);
-		Engine.MouseDown(0);
-		Engine.Step(frame);
-		Engine.MouseUp(0);
+		Point(x, y);
 		Engine.Step(frame);
 	}
 
 	static void Tap(int finger, TouchPhase phase, float x, float y)
 	{
-		Engine.SetTouches(new Touch() { fingerId = finger, phase = phase, position = ScreenAt(x, y) });
+		Engine.SetTouches(new Touch() { fingerId = finger, phase = phase, position = Program.ScreenPoint(new Vector3(x, y, 0f)) });
 		Engine.Step(frame);
 	}
 
@@ -109,10 +66,10 @@ public class ButtonInputTests : EngineTest
 		ButtonSprites sprites = new ButtonSprites() { baseSprite = new Sprite(), hoverSprite = new Sprite(), clickedSprite = new Sprite() };
 		SpriteRenderer look = null;
 		GameObject target = null;
-		BuildScene(() =>
+		LoadScene("Test", () =>
 		{
 			Stand();
-			Button2D button = NewButton("Button", null, 0);
+			Button2D button = Button("Button", null, 0f, 0f, 0);
 			look = button.gameObject.AddComponent<SpriteRenderer>();
 			Button2DR_Sprite sprite = button.gameObject.AddComponent<Button2DR_Sprite>();
 			sprite.baseRenderer = look;
@@ -138,20 +95,20 @@ public class ButtonInputTests : EngineTest
 	public void F1_TopmostVisibleButtonTakesTheClick()
 	{
 		GameObject menu = null, lowTarget = null, highTarget = null;
-		BuildScene(() =>
+		LoadScene("Test", () =>
 		{
 			Stand();
-			lowTarget = AddEnable(NewButton("Low", null, 1));
+			lowTarget = AddEnable(Button("Low", null, 0f, 0f, 1));
 			menu = new GameObject("Menu");
-			highTarget = AddEnable(NewButton("High", menu.transform, 2));
+			highTarget = AddEnable(Button("High", menu.transform, 0f, 0f, 2));
 		});
-		Click(0f, 0f);
+		ClickAt(0f, 0f);
 		Assert.True(highTarget.activeSelf);
 		Assert.False(lowTarget.activeSelf);
 
 		highTarget.SetActive(false);
 		menu.SetActive(false);
-		Click(0f, 0f);
+		ClickAt(0f, 0f);
 		Assert.False(highTarget.activeSelf);
 		Assert.True(lowTarget.activeSelf);
 	}
@@ -161,19 +118,14 @@ public class ButtonInputTests : EngineTest
 	{
 		Button2D button = null;
 		GameObject target = null;
-		BuildScene(() =>
+		LoadScene("Test", () =>
 		{
 			Stand();
-			button = NewButton("Button", null, 0);
+			button = Button("Button", null, 0f, 0f, 0);
 			target = AddEnable(button);
 		});
 		button.locked = true;
-		MoveTo(0f, 0f);
-		Engine.MouseDown(0);
-		Engine.Step(frame);
-		Assert.False(button.clicked);
-		Engine.MouseUp(0);
-		Engine.Step(frame);
+		ClickAt(0f, 0f);
 		Assert.False(target.activeSelf);
 
 		button.locked = false;
@@ -193,7 +145,7 @@ public class ButtonInputTests : EngineTest
 		Engine.Step(frame);
 		Assert.False(target.activeSelf);
 
-		Click(0f, 0f);
+		ClickAt(0f, 0f);
 		Assert.True(target.activeSelf);
 	}
 
@@ -201,10 +153,10 @@ public class ButtonInputTests : EngineTest
 	public void F1_TouchLiftedOnButtonClicks()
 	{
 		GameObject target = null;
-		BuildScene(() =>
+		LoadScene("Test", () =>
 		{
 			Stand();
-			target = AddEnable(NewButton("Button", null, 0));
+			target = AddEnable(Button("Button", null, 0f, 0f, 0));
 		});
 		Application.platform = RuntimePlatform.Android;
 		Tap(1, TouchPhase.Began, 0f, 0f);
@@ -221,22 +173,22 @@ public class ButtonInputTests : EngineTest
 	public void F1_ActivatorLocksInputUntilItCompletes()
 	{
 		Held held = null;
-		BuildScene(() =>
+		LoadScene("Test", () =>
 		{
 			Stand();
-			Button2D button = NewButton("Button", null, 0);
+			Button2D button = Button("Button", null, 0f, 0f, 0);
 			held = new GameObject("Held").AddComponent<Held>();
 			button.gameObject.AddComponent<Button2DR_Activator>().activateOnClick = new Activators.Activation() { activator = held };
 		});
-		Click(0f, 0f);
+		ClickAt(0f, 0f);
 		Assert.Equal(1, held.activations);
 		Assert.True(InputControls.locked);
-		Click(0f, 0f);
+		ClickAt(0f, 0f);
 		Assert.Equal(1, held.activations);
 
 		held.Finish();
 		Assert.False(InputControls.locked);
-		Click(0f, 0f);
+		ClickAt(0f, 0f);
 		Assert.Equal(2, held.activations);
 	}
 
@@ -245,10 +197,10 @@ public class ButtonInputTests : EngineTest
 	{
 		Button2DR_Slider slider = null;
 		Transform area = null;
-		BuildScene(() =>
+		LoadScene("Test", () =>
 		{
 			Camera cam = Stand();
-			Button2D button = NewButton("Slider", null, 0);
+			Button2D button = Button("Slider", null, 0f, 0f, 0);
 			button.GetComponent<BoxCollider2D>().size = new Vector2(4f, 1f);
 			slider = button.gameObject.AddComponent<Button2DR_Slider>();
 			slider.parentCam = cam;

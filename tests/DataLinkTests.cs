@@ -20,7 +20,7 @@ public class DataLinkTests : EngineTest
 
 	static T ButtonWith<T>(string name) where T : Button2DResponse
 	{
-		return OverlayTransitionTests.Button(name, null, 0f, 0f, 0).gameObject.AddComponent<T>();
+		return Button(name, null, 0f, 0f, 0).gameObject.AddComponent<T>();
 	}
 
 	[Fact]
@@ -36,7 +36,7 @@ public class DataLinkTests : EngineTest
 		Wait(1f);
 		Assert.Equal(1, DataLink.initAttempts);
 
-		Assert.True(Program.Click("Scores", 1));
+		Click("Scores");
 		Assert.Contains("page=highscores&utm_source=", Engine.openedURLs[0]);
 		board.SubmitScore(250);
 		Assert.Contains("?length=3&score=250&", Engine.openedURLs[1]);
@@ -50,19 +50,17 @@ public class DataLinkTests : EngineTest
 		Application.platform = RuntimePlatform.WindowsWebPlayer;
 		OverlayTransitionTests.Screen2D();
 		OverlayTransitionTests.Transitioner();
-		Engine.AddScene("Title", () =>
+		LoadScene("Title", () =>
 		{
 			Links.Hub();
 			ButtonWith<Button2DR_InitAndPlay>("Start").loadSceneName = "Level";
 		});
-		Application.LoadLevel("Title");
-		Engine.Step(frame);
 		int done = 0;
 		DataLink.Initialize(() => done++);
 		Assert.Equal(1, done);
 		Assert.Single(Engine.externalCalls);
 
-		Assert.True(Program.Click("Start", 1));
+		Click("Start");
 		Assert.Equal(2, DataLink.initAttempts);
 		Assert.Single(Engine.externalCalls);
 		Wait(0.5f);
@@ -168,18 +166,16 @@ public class DataLinkTests : EngineTest
 		OverlayTransitionTests.Overlays();
 		OverlayTransitionTests.Dialog();
 		OverlayTransitionTests.Transitioner();
-		Engine.AddScene("Options", () => ButtonWith<Button2DR_DeleteSaveGame>("Delete"));
-		Application.LoadLevel("Options");
-		Engine.Step(frame);
+		LoadScene("Options", () => ButtonWith<Button2DR_DeleteSaveGame>("Delete"));
 		DataPersist.DataPersistence.GetDataFile<GameLevels.LevelPersistence>().Save();
 		string file = Path.Combine(saveFolder, "GameLevels");
 		Assert.True(File.Exists(file));
 		GameObject delete = GameObject.Find("Delete");
 
-		Assert.True(Program.Click("Delete", 1));
+		Click("Delete");
 		Wait(0.5f);
 		Assert.True(File.Exists(file));
-		Assert.True(Program.Click("yes", 1));
+		Click("yes");
 		Assert.False(File.Exists(file));
 		Wait(1f);
 		Assert.Equal("Options", Application.loadedLevelName);

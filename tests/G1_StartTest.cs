@@ -11,23 +11,13 @@ public class GameStartTests : EngineTest
 	{
 		StartGame();
 		Assert.Contains("menu: StartMenu", Show());
-		Assert.True(Program.Click("StartButton", 1));
+		Click("StartButton");
 		Wait(0.3f);
-		Assert.True(Program.Click("BuyButton", 1));
+		Click("BuyButton");
 		Wait(2f);
 		Restart();
 		Assert.Contains("menu: ResumeMenu", Show());
-		Assert.Equal(1, C_UnitManager.unitManager.unitProxies[0].unitData.amount);
-	}
-
-	static C_UnitManager Manager
-	{
-		get { return C_UnitManager.unitManager; }
-	}
-
-	static void Click(string name, int n = 1)
-	{
-		Assert.True(Program.Click(name, n), name);
+		Assert.Equal(1, Manager.unitProxies[0].unitData.amount);
 	}
 
 	string SavePath
@@ -65,10 +55,7 @@ public class GameStartTests : EngineTest
 	[Fact]
 	public void G1_ReloadPaysOfflineRunsOfRunningAndAutomatedBusinesses()
 	{
-		StartGame();
-		Click("StartButton");
-		Manager.money.amount = 6500;
-		Wait(0.3f);
+		Play(6500);
 		Click("NotBought/BuyButton");
 		Click("NotBought/BuyButton");
 		Wait(5f);

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
-using Buttons2D;
 using DataLinks;
 using GameLevels;
 using GameStuff;
@@ -25,7 +23,6 @@ public class GameFlowTests : EngineTest
 
 	void Load(string scene)
 	{
-		Application.logMessageReceived += (text, stack, type) => Assert.False(type == LogType.Exception, text + stack);
 		Engine.AddScene("Menu", Menu);
 		Engine.AddScene("L1", Level);
 		Engine.AddScene("L2", Level);
@@ -35,17 +32,13 @@ public class GameFlowTests : EngineTest
 
 	void Reload()
 	{
-		Engine.Reset();
-		ClearStatics(typeof(Button2DManager), "buttons", "addButtons", "removeButtons");
-		ClearStatics(typeof(AutoInstance), "objects");
-		((System.Collections.IDictionary)typeof(DataPersist.DataPersistence).GetField("dataFiles", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+		Relaunch();
 		Load("Menu");
 	}
 
 	static void Common()
 	{
-		new GameObject("Camera").AddComponent<Camera>().transform.position = new Vector3(0f, 0f, -10f);
-		new GameObject("Button2DManager").AddComponent<Button2DManager>();
+		Stand();
 		CoreDebug debug = new GameObject("CoreDebug").AddComponent<CoreDebug>();
 		debug.debugEnabled = debug.gameplayCheatsEnabled = true;
 		new GameObject("DataLink").AddComponent<DataLink>().gameObject.AddComponent<DataLinkAnalytics>();
@@ -72,7 +65,7 @@ public class GameFlowTests : EngineTest
 			chapter.levels.Add(new Level() { levelScene = scene, basicData = new LevelData() { unlocked = scene == "L1" } });
 		}
 		new GameObject("Levels").AddComponent<LevelManager>().chapters.Add(chapter);
-		Button("RunButton", 0f).AddComponent<GameModeButton>().gameModeIndex = 1;
+		Button("RunButton", null, 0f, -3f, 0).gameObject.AddComponent<GameModeButton>().gameModeIndex = 1;
 		GameCompletionUI completion = new GameObject("Completion").AddComponent<GameCompletionUI>();
 		completion.completionScoreText = runScoreText = Text(new GameObject("RunScore"));
 		completion.completionTimeText = runTimeText = Text(new GameObject("RunTime"));
@@ -101,27 +94,9 @@ public class GameFlowTests : EngineTest
 		new GameObject("Popups").AddComponent<ScorePopupManager>().poolPrefab = popup;
 	}
 
-	static SpriteText Text(GameObject obj)
-	{
-		obj = obj ?? new GameObject("Text");
-		SpriteText text = obj.AddComponent<SpriteText>();
-		text.charRenderer = obj.AddComponent<SpriteRenderer>();
-		text.spriteTextData = obj.AddComponent<SpriteTextData>();
-		return text;
-	}
-
-	static GameObject Button(string name, float x)
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.position = new Vector3(x, -3f, 0f);
-		obj.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1f);
-		obj.AddComponent<Button2D>();
-		return obj;
-	}
-
 	static GameButton GameButton(string name, float x, BaseGame.GameStateChange change)
 	{
-		GameButton button = Button(name, x).AddComponent<GameButton>();
+		GameButton button = Button(name, null, x, -3f, 0).gameObject.AddComponent<GameButton>();
 		button.gameStateChange = change;
 		return button;
 	}
@@ -134,10 +109,10 @@ public class GameFlowTests : EngineTest
 	// Starts the loaded level, scores and wins it; returns its time.
 	static float Play(int score)
 	{
-		Assert.True(Program.Click("StartButton", 1));
+		Click("StartButton");
 		game.AddScore(score);
 		Wait(1f);
-		Assert.True(Program.Click("WinButton", 1));
+		Click("WinButton");
 		return game.gameTime;
 	}
 
@@ -153,7 +128,7 @@ public class GameFlowTests : EngineTest
 		Load("L1");
 		Assert.Equal(GameStatus.pre, game.status);
 		Assert.False(Program.Click("WinButton", 1));
-		Assert.True(Program.Click("StartButton", 1));
+		Click("StartButton");
 		game.scoreMultiplier = 2f;
 		ScorePopupManager.popUps.AddScore(5, Vector3.zero);
 		ScorePopup popup = Object.FindObjectOfType<ScorePopup>();
@@ -163,7 +138,7 @@ public class GameFlowTests : EngineTest
 		Assert.False(popup.gameObject.activeSelf);
 		Assert.Equal("10", scoreText.text);
 		Assert.Equal("0:01", timeText.text);
-		Assert.True(Program.Click("WinButton", 1));
+		Click("WinButton");
 		Assert.Equal(GameStatus.victory, game.status);
 		Assert.Equal("10", endText.text);
 		Assert.False(Program.Click("WinButton", 1));
@@ -174,7 +149,7 @@ public class GameFlowTests : EngineTest
 	public void PausedGameHoldsAVictoryUntilUnpauseAndEscapeThenQuits()
 	{
 		Load("L1");
-		Program.Click("StartButton", 1);
+		Click("StartButton");
 		Program.Key(KeyCode.Escape);
 		Assert.True(game.selfPaused);
 		float time = game.gameTime;
@@ -195,7 +170,7 @@ public class GameFlowTests : EngineTest
 	{
 		Load("L1");
 		Assert.Equal(0, game.AddScore(5));
-		Program.Click("StartButton", 1);
+		Click("StartButton");
 		game.scoreMultiplier = 1.5f;
 		Assert.Equal(4, game.AddScore(3));
 		Assert.Equal(-4, game.SubstractScore(10));
@@ -212,7 +187,7 @@ public class GameFlowTests : EngineTest
 	{
 		Debug.isDebugBuild = true;
 		Load("L1");
-		Program.Click("StartButton", 1);
+		Click("StartButton");
 		Program.Key(KeyCode.O);
 		Assert.Equal(GameStatus.inProgress, game.status);
 		Engine.KeyDown(KeyCode.LeftShift);
@@ -224,18 +199,18 @@ public class GameFlowTests : EngineTest
 	public void F6_ModeButtonRunsAScoreRunThroughTheLevelsAndKeepsItsTotals()
 	{
 		Load("Menu");
-		Assert.True(Program.Click("RunButton", 1));
+		Click("RunButton");
 		GameMode_SRLevels run = BaseMetaGame.GetGameModeType<GameMode_SRLevels>();
 		Assert.NotNull(run);
 		StartLevel(0);
 		float time = Play(10);
 		Assert.Equal(10, run.scoreRunData.score);
-		Assert.True(Program.Click("NextButton", 1));
+		Click("NextButton");
 		Wait(0.6f);
 		Assert.Equal("L2", Application.loadedLevelName);
 		Assert.Equal("2", progressText.text);
 		time += Play(20);
-		Assert.True(Program.Click("NextButton", 1));
+		Click("NextButton");
 		Wait(0.2f);
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Equal("30", runScoreText.text);
@@ -256,7 +231,7 @@ public class GameFlowTests : EngineTest
 		Assert.IsType<GameMode_Levels>(BaseMetaGame.metaGame.currentGameMode);
 		StartLevel(0);
 		Play(30);
-		Program.Click("NextButton", 1);
+		Click("NextButton");
 		Wait(0.6f);
 		Assert.Equal("L2", Application.loadedLevelName);
 

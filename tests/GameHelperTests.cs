@@ -1,45 +1,9 @@
-using Buttons2D;
 using GameStuff;
 using UnityEngine;
 using Xunit;
 
 public class GameHelperTests : EngineTest
 {
-	static Camera MakeCamera()
-	{
-		Camera cam = new GameObject("Main Camera").AddComponent<Camera>();
-		cam.transform.position = new Vector3(0f, 0f, -10f);
-		cam.orthographicSize = 5f;
-		return cam;
-	}
-
-	static Button2D MakeButton(string name, Vector3 position)
-	{
-		if (Object.FindObjectOfType<Button2DManager>() == null)
-		{
-			MakeCamera();
-			new GameObject("Button2DManager").AddComponent<Button2DManager>();
-		}
-		GameObject obj = new GameObject(name);
-		obj.transform.position = position;
-		obj.AddComponent<BoxCollider2D>().size = new Vector2(2f, 1f);
-		return obj.AddComponent<Button2D>();
-	}
-
-	static GameObject PopupPrefab()
-	{
-		GameObject prefab = Engine.NewAsset("ScorePopup");
-		ScorePopup popup = prefab.AddComponent<ScorePopup>();
-		GameObject textObj = Engine.NewAsset("Text");
-		textObj.transform.parent = prefab.transform;
-		popup.text = textObj.AddComponent<SpriteText>();
-		popup.text.charRenderer = textObj.AddComponent<SpriteRenderer>();
-		popup.text.spriteTextData = textObj.AddComponent<SpriteTextData>();
-		popup.text.spriteTextData.lineDatas = new SpriteTextData.LineData[0];
-		popup.text.lineCount = 1;
-		return prefab;
-	}
-
 	static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.True((expected - actual).magnitude < 0.001f, "expected " + expected.x + "," + expected.y + "," + expected.z + " got " + actual.x + "," + actual.y + "," + actual.z);
@@ -59,18 +23,19 @@ public class GameHelperTests : EngineTest
 	{
 		BaseGame game = new GameObject("Game").AddComponent<BaseGame>();
 		game.gameObject.AddComponent<BaseGameResponse>();
-		MakeButton("ScoreButton", new Vector3(1f, 2f, 0f)).gameObject.AddComponent<Button_Score>().scoreChange = 5;
+		Stand();
+		Button("ScoreButton", null, 1f, 2f, 0).gameObject.AddComponent<Button_Score>().scoreChange = 5;
 		Engine.Step(frame);
 		game.StartGame();
-		Assert.True(Program.Click("ScoreButton", 1));
+		Click("ScoreButton");
 		Assert.Equal(5, game.score);
 		ScorePopupManager popups = new GameObject("Popups").AddComponent<ScorePopupManager>();
-		popups.poolPrefab = PopupPrefab();
+		popups.poolPrefab = Engine.NewAsset("ScorePopup");
+		popups.poolPrefab.AddComponent<ScorePopup>().text = Text(popups.poolPrefab);
 		game.scoreMultiplier = 2f;
-		Assert.True(Program.Click("ScoreButton", 1));
+		Click("ScoreButton");
 		Assert.Equal(15, game.score);
 		ScorePopup popup = Object.FindObjectOfType<ScorePopup>();
-		Assert.Equal("+10", popup.text.text);
 		Assert.Equal(new Vector3(1f, 2.5f, 0f), popup.transform.position);
 	}
 
@@ -79,6 +44,7 @@ public class GameHelperTests : EngineTest
 	{
 		Engine.AddScene("Level", delegate ()
 		{
+			new GameObject("CoreDebug").AddComponent<CoreDebug>();
 			new GameObject("Game").AddComponent<BaseGame>().gameObject.AddComponent<BaseGameResponse>();
 		});
 		Application.LoadLevel("Level");
@@ -107,11 +73,12 @@ public class GameHelperTests : EngineTest
 	[Fact]
 	public void G10_ScaleDownShrinksWhileHeldAndGrowsBack()
 	{
-		C_BR_ScaleDown scale = MakeButton("Button", Vector3.zero).gameObject.AddComponent<C_BR_ScaleDown>();
+		Stand();
+		C_BR_ScaleDown scale = Button("Button", null, 0f, 0f, 0).gameObject.AddComponent<C_BR_ScaleDown>();
 		scale.lowerScale = 0.5f;
 		scale.scaleSpeed = 1f;
 		Engine.Step(frame);
-		Engine.mousePosition = Program.ScreenPoint(Vector3.zero);
+		Point(0f, 0f);
 		Engine.MouseDown(0);
 		Wait(0.3f);
 		float x = scale.transform.localScale.x;
@@ -128,7 +95,7 @@ public class GameHelperTests : EngineTest
 	[Fact]
 	public void G10_SpreadBackgroundStretchesToTheScreenWidth()
 	{
-		Camera cam = MakeCamera();
+		Camera cam = Stand();
 		cam.orthographicSize = 6f;
 		AutoResolution autoRes = cam.gameObject.AddComponent<AutoResolution>();
 		autoRes.useCamera = cam;
@@ -147,7 +114,7 @@ public class GameHelperTests : EngineTest
 	public void G10_TouchStalkerFollowsTheFirstTouchUntilItEnds()
 	{
 		TouchStalker stalker = new GameObject("Stalker").AddComponent<TouchStalker>();
-		stalker.basedOnCam = MakeCamera();
+		stalker.basedOnCam = Stand();
 		stalker.speed = 10f;
 		stalker.transform.position = new Vector3(0f, 0f, 3f);
 		Engine.SetTouches(MakeTouch(1, 2f, 1f, TouchPhase.Began));

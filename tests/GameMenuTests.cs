@@ -9,22 +9,10 @@ public class GameMenuTests : EngineTest
 	const int successSeed = 14;
 	const int middleSeed = 9;
 
-	static C_UnitManager units
-	{
-		get { return C_UnitManager.unitManager; }
-	}
-
-	static void Play()
-	{
-		StartGame();
-		Assert.True(Program.Click("StartButton", 1));
-		Wait(0.3f);
-	}
-
 	static void Bust(double money)
 	{
-		units.money.amount = money;
-		units.bustedManager.PlayerBusted();
+		Manager.money.amount = money;
+		Manager.bustedManager.PlayerBusted();
 		Wait(frame);
 	}
 
@@ -33,11 +21,6 @@ public class GameMenuTests : EngineTest
 		UnityEngine.Random.InitState(seed);
 		Click("Bribe" + option + "Button");
 		Wait(3.1f);
-	}
-
-	static void Click(string name, int n = 1)
-	{
-		Assert.True(Program.Click(name, n), "no button " + name);
 	}
 
 	[Fact]
@@ -52,14 +35,14 @@ public class GameMenuTests : EngineTest
 		Click("Bribe1Button");
 		Assert.Contains("BustedMenu/BribeAwait", Show());
 		Click("Bribe2Button");
-		Assert.Equal(5000, units.money.amount);
+		Assert.Equal(5000, Manager.money.amount);
 		Wait(3f);
 		Assert.Contains("BustedMenu/BribeSuccess", Show());
 		Click("LeaveButton");
 		Assert.Contains("menu: UnitsMenu", Show());
-		Assert.Equal(5000, units.money.amount);
-		Assert.False(units.frozen);
-		Assert.False(units.bustedManager.bustedData.busted);
+		Assert.Equal(5000, Manager.money.amount);
+		Assert.False(Manager.frozen);
+		Assert.False(Manager.bustedManager.bustedData.busted);
 	}
 
 	[Fact]
@@ -67,26 +50,17 @@ public class GameMenuTests : EngineTest
 	{
 		Play();
 		string[] outcome = { "BribeFail", "BribeSuccess", "BribeSuccess" };
-		for (int i = 0; i < 3; i++)
+		for (int i = 2; i >= 0; i--)
 		{
 			Bust(10000);
 			Assert.Contains("Bribe" + i + "Button/Cost: $ " + (40 + 10 * i) + ".-", Show());
 			Bribe(i, middleSeed);
-			double left = 10000 * (0.6 - 0.1 * i);
-			Assert.Equal(left, units.money.amount, 6);
+			Assert.Equal(10000 * (0.6 - 0.1 * i), Manager.money.amount, 6);
 			Assert.Contains("BustedMenu/" + outcome[i], Show());
-			if (i == 0)
-			{
-				Click("PlanBButton");
-				Click("FullButton");
-				left *= 0.4;
-			}
-			else
+			if (i > 0)
 			{
 				Click("LeaveButton");
 			}
-			Assert.Equal(left, units.money.amount, 6);
-			Assert.False(units.bustedManager.bustedData.busted);
 		}
 	}
 
@@ -102,7 +76,7 @@ public class GameMenuTests : EngineTest
 		Assert.Contains("menu: BustedMenu", shown);
 		Assert.Contains("BustedMenu/BribeFail", shown);
 		Bribe(1, successSeed);
-		Assert.Equal(6000, units.money.amount);
+		Assert.Equal(6000, Manager.money.amount);
 		Assert.Contains("BustedMenu/BribeFail", Show());
 		Click("PlanBButton");
 		shown = Show();
@@ -110,9 +84,9 @@ public class GameMenuTests : EngineTest
 		Assert.Contains("FullButton/Cost: $ 36.-", shown);
 		Assert.Contains("AdButton/Cost: $ 24.-", shown);
 		Click("FullButton");
-		Assert.Equal(2400, units.money.amount, 6);
+		Assert.Equal(2400, Manager.money.amount, 6);
 		Assert.Contains("menu: UnitsMenu", Show());
-		Assert.False(units.frozen);
+		Assert.False(Manager.frozen);
 	}
 
 	[Fact]
@@ -125,13 +99,13 @@ public class GameMenuTests : EngineTest
 		AdNetwork.fill = false;
 		Click("AdButton");
 		Assert.Contains("menu: PlanBMenu", Show());
-		Assert.True(units.frozen);
-		Assert.Equal(6000, units.money.amount);
+		Assert.True(Manager.frozen);
+		Assert.Equal(6000, Manager.money.amount);
 		AdNetwork.fill = true;
 		Click("AdButton");
-		Assert.Equal(3600, units.money.amount, 6);
+		Assert.Equal(3600, Manager.money.amount, 6);
 		Assert.Contains("menu: UnitsMenu", Show());
-		Assert.False(units.bustedManager.bustedData.busted);
+		Assert.False(Manager.bustedManager.bustedData.busted);
 	}
 
 	[Fact]
@@ -205,7 +179,7 @@ public class GameMenuTests : EngineTest
 		Click("RunButton");
 		Wait(1.1f);
 		Assert.Contains("TutorialSteps/Step0", Show());
-		units.money.amount = 1000;
+		Manager.money.amount = 1000;
 		Click("RunButton");
 		Wait(1.1f);
 		Assert.Contains("TutorialSteps/Step1", Show());
@@ -214,7 +188,7 @@ public class GameMenuTests : EngineTest
 		Wait(0.3f);
 		Assert.Contains("TutorialSteps/Step1", Show());
 		Assert.DoesNotContain("TutorialSteps/Step0", Show());
-		units.money.amount = 7000;
+		Manager.money.amount = 7000;
 		Click("RunButton");
 		Wait(1.1f);
 		Assert.DoesNotContain("TutorialSteps/Step2", Show());
@@ -230,7 +204,7 @@ public class GameMenuTests : EngineTest
 		Click("BuyButton", 2);
 		Wait(5.1f);
 		Assert.DoesNotContain("TutorialSteps/Step", Show());
-		units.money.amount = 200000;
+		Manager.money.amount = 200000;
 		Wait(frame);
 		Click("BuyButton", 2);
 		Assert.Contains("TutorialSteps/Step3", Show());

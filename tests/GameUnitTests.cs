@@ -3,19 +3,14 @@ using Xunit;
 
 public class GameUnitTests : EngineTest
 {
-	static C_UnitManager Manager
-	{
-		get { return C_UnitManager.unitManager; }
-	}
-
 	static C_BustedManager.BustedData Busted
 	{
-		get { return C_UnitManager.unitManager.bustedManager.bustedData; }
+		get { return Manager.bustedManager.bustedData; }
 	}
 
 	static C_Unit Unit(int index)
 	{
-		return C_UnitManager.unitManager.unitProxies[index];
+		return Manager.unitProxies[index];
 	}
 
 	static C_UnitDisplay Display(int index)
@@ -23,27 +18,14 @@ public class GameUnitTests : EngineTest
 		return UnityEngine.Object.FindObjectOfType<C_UnitList>().unitDisplays[index];
 	}
 
-	static void Click(string name, int n = 1)
+	// Owns a cop, with the automate menu open.
+	static void OwnCopAndOpenAutomateMenu()
 	{
-		Assert.True(Program.Click(name, n), name);
-	}
-
-	static void StartWith(double money)
-	{
-		StartGame();
-		Click("StartButton");
-		Manager.money.amount = money;
-		Wait(0.3f);
-	}
-
-	static void BuyAndAutomateCop()
-	{
-		StartWith(500);
+		Play();
 		Click("NotBought/BuyButton");
 		Wait(2f);
 		Click("AutomateMenuButton");
 		Wait(0.3f);
-		Click("AutomateButton");
 	}
 
 	// Lets the check timer run out now; returns the index of the business searched.
@@ -59,7 +41,7 @@ public class GameUnitTests : EngineTest
 	[Fact]
 	public void G2_BuyButtonPaysAndAddsTheBusinessAfterItsTimer()
 	{
-		StartWith(500);
+		Play();
 		Assert.Contains("BRIBE COP\n", Show());
 		Assert.Contains("NotBought/BuyButton/Price: $ 5.-", Show());
 		Click("NotBought/BuyButton");
@@ -77,7 +59,7 @@ public class GameUnitTests : EngineTest
 	[Fact]
 	public void G2_PriceRisesByCoefficientAndTooLittleMoneyLocks()
 	{
-		StartWith(2000);
+		Play(2000);
 		double[] left = { 1500, 965, 393 };
 		for (int i = 0; i < left.Length; i++)
 		{
@@ -103,7 +85,7 @@ public class GameUnitTests : EngineTest
 	[Fact]
 	public void G3_RunPaysRevenue()
 	{
-		StartWith(500);
+		Play();
 		Click("NotBought/BuyButton");
 		Wait(2f);
 		Click("RunButton");
@@ -119,7 +101,7 @@ public class GameUnitTests : EngineTest
 	[Fact]
 	public void G3_MoneyTextShowsCentsThousandsAndLargeSumsWithAWord()
 	{
-		StartWith(0);
+		Play(0);
 		double[] amounts = { 105, 123456, 99999999, 123456789, 100000000000 };
 		string[] texts = { "$ 1.05", "$ 1,234.56", "$ 999,999.99", "$ 1.23 million", "$ 1.- billion" };
 		for (int i = 0; i < amounts.Length; i++)
@@ -133,7 +115,8 @@ public class GameUnitTests : EngineTest
 	[Fact]
 	public void G4_AutomateRunsRepeatBySelf()
 	{
-		BuyAndAutomateCop();
+		OwnCopAndOpenAutomateMenu();
+		Click("AutomateButton");
 		Assert.Contains("Show", AdNetwork.calls);
 		string shown = Show();
 		Assert.Contains("menu: AutomatePopup", shown);
@@ -153,11 +136,7 @@ public class GameUnitTests : EngineTest
 	[Fact]
 	public void G4_FailedAdLockedButtonAndEndedAutomationChangeNothing()
 	{
-		StartWith(500);
-		Click("NotBought/BuyButton");
-		Wait(2f);
-		Click("AutomateMenuButton");
-		Wait(0.3f);
+		OwnCopAndOpenAutomateMenu();
 		AdNetwork.fill = false;
 		Click("AutomateButton");
 		Assert.Equal(0f, Unit(0).unitData.autoRunTimer);
@@ -183,7 +162,7 @@ public class GameUnitTests : EngineTest
 	// Owns one of every business, then lets a search catch a new buy of the searched one.
 	static int BustWhileBuying()
 	{
-		StartWith(10000000);
+		Play(10000000);
 		for (int i = 1; i <= 4; i++)
 		{
 			Click("BuyButton", i);
@@ -225,7 +204,7 @@ public class GameUnitTests : EngineTest
 	[Fact]
 	public void G5_SearchesOnlyAboveMinMoneyAndSoonerWhenRicher()
 	{
-		StartWith(100000);
+		Play(100000);
 		Busted.checkTimer = 50f;
 		Wait(1f);
 		Assert.Equal(50f, Busted.checkTimer);
@@ -241,7 +220,7 @@ public class GameUnitTests : EngineTest
 	[Fact]
 	public void G5_SearchSweepsAndEndsWithoutCatchingACancelledBuy()
 	{
-		StartWith(10000000);
+		Play(10000000);
 		int searched = StartSearch();
 		Wait(1f);
 		Vector3 glass = UnityEngine.Object.FindObjectOfType<C_BustedSearching>().lookingGlass.transform.position;

@@ -8,32 +8,16 @@ using Status = OverlayUI.Overlay.OverlayStatus;
 
 public class OverlayTransitionTests : EngineTest
 {
-	internal static Button2D Button(string name, Transform parent, float x, float y, int depth)
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = parent;
-		obj.transform.localPosition = new Vector3(x, y, 0f);
-		obj.AddComponent<BoxCollider2D>();
-		Button2D button = obj.AddComponent<Button2D>();
-		button.collisionDepth = depth;
-		return button;
-	}
-
-	// A camera kept across loads, 4 by 3 units either side, and the button manager.
+	// The camera, kept across loads, and the button manager.
 	internal static Camera Screen2D()
 	{
-		GameObject cam = new GameObject("Camera");
-		cam.transform.position = new Vector3(0f, 0f, -10f);
+		Camera cam = Stand();
 		Object.DontDestroyOnLoad(cam);
-		GameObject lockPoint = new GameObject("Lock");
-		lockPoint.transform.parent = cam.transform;
-		lockPoint.transform.localPosition = new Vector3(4f, 3f, 0f);
-		Camera camera = cam.AddComponent<Camera>();
-		new GameObject("Button2DManager").AddComponent<Button2DManager>();
-		return camera;
+		return cam;
 	}
 
-	// The manager with its pool of faded backs (each with a click blocker), and the overlay camera.
+	// The manager with its pool of faded backs (each with a click blocker), and the overlay camera
+	// that keeps 4 by 3 units either side on screen.
 	internal static Camera Overlays()
 	{
 		Camera cam = Screen2D();
@@ -53,7 +37,9 @@ public class OverlayTransitionTests : EngineTest
 		manager.fadedBackPool.poolPrefab = back;
 		OverlayCamera overlayCamera = cam.gameObject.AddComponent<OverlayCamera>();
 		overlayCamera.useCamera = cam;
-		overlayCamera.resolutionLock = cam.transform.Find("Lock");
+		overlayCamera.resolutionLock = new GameObject("Lock").transform;
+		overlayCamera.resolutionLock.parent = cam.transform;
+		overlayCamera.resolutionLock.localPosition = new Vector3(4f, 3f, 0f);
 		return cam;
 	}
 
@@ -129,7 +115,7 @@ public class OverlayTransitionTests : EngineTest
 		Engine.Step(frame);
 		Assert.False(menu.gameObject.activeSelf);
 
-		Assert.True(Program.Click("Toggle", 1));
+		Click("Toggle");
 		Assert.Equal(Status.opening, menu.status);
 		Assert.True(InputControls.locked);
 		Wait(0.5f);
@@ -138,7 +124,7 @@ public class OverlayTransitionTests : EngineTest
 		Assert.False(InputControls.locked);
 		Assert.Equal(0.5f, back.fadedBack.color.a, 3);
 		// The faded back takes the click meant for the button under it.
-		Program.Click("Toggle", 1);
+		Click("Toggle");
 		Assert.Equal(Status.opened, menu.status);
 
 		Program.Key(KeyCode.Escape);
@@ -237,7 +223,7 @@ public class OverlayTransitionTests : EngineTest
 		Confirmation.OpenConfirmation(message, () => yes++, () => no++, true, false);
 		Wait(0.5f);
 		Assert.Same(message, ui.messageSprite.sprite);
-		Assert.True(Program.Click("yes", 1));
+		Click("yes");
 		Assert.Equal(1, yes);
 		Assert.Equal(Status.opened, ui.confirmOverlay.status);
 
@@ -254,7 +240,7 @@ public class OverlayTransitionTests : EngineTest
 		Transitioner();
 		Application.LoadLevel("Menu");
 		Engine.Step(frame);
-		Assert.True(Program.Click("Play", 1));
+		Click("Play");
 		Assert.True(InputControls.locked);
 		Wait(0.4f);
 		Assert.Equal("Level", Application.loadedLevelName);
@@ -262,7 +248,7 @@ public class OverlayTransitionTests : EngineTest
 		Wait(0.4f);
 		Assert.False(InputControls.locked);
 
-		Assert.True(Program.Click("Back", 1));
+		Click("Back");
 		Wait(0.8f);
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.False(InputControls.locked);

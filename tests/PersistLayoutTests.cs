@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using DataPersist;
 using GameSounds;
@@ -42,19 +41,6 @@ public class PersistLayoutTests : EngineTest
 		}
 	}
 
-	// As a new process: the files are read from disk again.
-	static void ForgetFiles()
-	{
-		((System.Collections.IDictionary)typeof(DataPersistence).GetField("dataFiles", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-	}
-
-	static void BuildScene(string name, System.Action build)
-	{
-		Engine.AddScene(name, build);
-		Application.LoadLevel(name);
-		Engine.Step(frame);
-	}
-
 	[Fact]
 	public void F3_SaveFileRoundTripsContainerData()
 	{
@@ -71,7 +57,7 @@ public class PersistLayoutTests : EngineTest
 		second.score.points = 3;
 		notes.Save();
 
-		ForgetFiles();
+		Relaunch();
 		Notes read = DataPersistence.GetDataFile<Notes>();
 		Assert.True(read.saveGameExisted);
 		Holder back = new Holder();
@@ -102,7 +88,7 @@ public class PersistLayoutTests : EngineTest
 		Assert.False(DataPersistence.GetDataFile<C_Persistence>().frozen);
 		Assert.Same(sound, DataPersistence.GetDataFile<GameSoundPersistence>());
 
-		ForgetFiles();
+		Relaunch();
 		Assert.True(DataPersistence.GetDataFile<GameSoundPersistence>().mainData.muted);
 	}
 
@@ -113,7 +99,7 @@ public class PersistLayoutTests : EngineTest
 		Transform anchor = null;
 		Screen.width = 1000;
 		Screen.height = 500;
-		BuildScene("Test", () =>
+		LoadScene("Test", () =>
 		{
 			GameObject camObj = new GameObject("Camera");
 			camObj.transform.position = new Vector3(0f, 0f, -10f);
@@ -143,7 +129,7 @@ public class PersistLayoutTests : EngineTest
 	{
 		GameObject touchPad = null, mouseHint = null;
 		Application.platform = RuntimePlatform.Android;
-		BuildScene("Test", () =>
+		LoadScene("Test", () =>
 		{
 			touchPad = new GameObject("TouchPad");
 			touchPad.SetActive(false);
@@ -160,7 +146,7 @@ public class PersistLayoutTests : EngineTest
 	public void F13_SpriteTextWrapsLinesAndReusesSprites()
 	{
 		SpriteText text = null;
-		BuildScene("Test", () =>
+		LoadScene("Test", () =>
 		{
 			Rect wide = new Rect(0f, 0f, 10f, 10f);
 			SpriteTextData data = new GameObject("Font").AddComponent<SpriteTextData>();
@@ -190,7 +176,7 @@ public class PersistLayoutTests : EngineTest
 	public void F13_ScreenShakeShakesThenSettles()
 	{
 		Transform shaken = null;
-		BuildScene("Test", () =>
+		LoadScene("Test", () =>
 		{
 			ScreenShake shake = new GameObject("Shaken").AddComponent<ScreenShake>();
 			shake.frequency = 20f;
@@ -211,7 +197,7 @@ public class PersistLayoutTests : EngineTest
 		List<string> logs = new List<string>();
 		Application.logMessageReceived += (condition, stack, type) => logs.Add(condition);
 		GameObject keeper = null, debugPanel = null;
-		BuildScene("A", () =>
+		LoadScene("A", () =>
 		{
 			keeper = new GameObject("Keeper");
 			keeper.AddComponent<DontDestroy>();
@@ -229,7 +215,7 @@ public class PersistLayoutTests : EngineTest
 		CoreDebug.LogWarning("warning");
 		Assert.Equal(new List<string>() { "warning" }, logs);
 
-		BuildScene("B", () =>
+		LoadScene("B", () =>
 		{
 			new GameObject("Keeper").AddComponent<DontDestroy>();
 			new GameObject("Other").AddComponent<CoreDebug>();

@@ -11,35 +11,11 @@ public class PoolCardTests : EngineTest
 		CardSpot.spots.Clear();
 	}
 
-	protected static void Scene(System.Action build)
-	{
-		Engine.AddScene("Test", build);
-		Application.LoadLevel("Test");
-	}
-
-	protected static GameObject New(string name, float x, float y)
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.position = new Vector3(x, y, 0f);
-		return obj;
-	}
-
-	protected static GameObject PoolAsset(string name, float lifeTime)
+	static GameObject PoolAsset(string name, float lifeTime)
 	{
 		GameObject asset = Engine.NewAsset(name);
 		asset.AddComponent<ObjectPoolObj>().lifeTime = lifeTime;
 		return asset;
-	}
-
-	// Camera at the origin, orthographic size 5, on the stand-in's 1024 by 768 screen.
-	protected static void Point(float x, float y)
-	{
-		Engine.mousePosition = new Vector3((x / (5f * 1024f / 768f) + 1f) * 512f, (y / 5f + 1f) * 384f, 0f);
-	}
-
-	protected static void Camera()
-	{
-		New("Camera", 0f, 0f).AddComponent<Camera>().transform.position = new Vector3(0f, 0f, -10f);
 	}
 
 	[Fact]
@@ -55,11 +31,10 @@ public class PoolCardTests : EngineTest
 		particle.possibleSprites.Add(sprite);
 		PoolSpawnerEnabler enabler = null;
 		PoolSpawner spawner = null;
-		Scene(delegate
+		LoadScene("Test", delegate
 		{
-			enabler = New("Fountain", 0f, 0f).AddComponent<PoolSpawnerEnabler>();
-			GameObject spawnerObj = New("Spawner", 5f, 0f);
-			spawnerObj.transform.parent = enabler.transform;
+			enabler = new GameObject("Fountain").AddComponent<PoolSpawnerEnabler>();
+			GameObject spawnerObj = New("Spawner", enabler.transform, 5f, 0f);
 			spawner = spawnerObj.AddComponent<PoolSpawner>();
 			spawner.poolPrefab = spark;
 			spawner.spawnRate = 10f;
@@ -67,7 +42,6 @@ public class PoolCardTests : EngineTest
 			cube.minRange = new Vector3(-1f, 0f, 0f);
 			cube.maxRange = new Vector3(1f, 0f, 0f);
 		});
-		Engine.Step(frame);
 		Assert.Equal(0, spawner.poolSize);
 
 		enabler.Activate(1, null);
@@ -97,14 +71,14 @@ public class PoolCardTests : EngineTest
 	{
 		GameObject coin = PoolAsset("Coin", 0f);
 		PoolSpawner spawner = null;
-		Scene(delegate
+		LoadScene("Test", delegate
 		{
-			spawner = New("Spawner", 0f, 0f).AddComponent<PoolSpawner>();
+			spawner = new GameObject("Spawner").AddComponent<PoolSpawner>();
 			spawner.poolPrefab = coin;
 			spawner.spawnRate = 10f;
 			spawner.spawning = true;
 		});
-		Wait(1f);
+		Wait(0.9f);
 		Assert.Single(Object.FindObjectsOfType<PoolSpawner>());
 		Assert.Equal(10, spawner.poolSize);
 		Assert.Equal(10, spawner.totalActiveAmount);
@@ -117,9 +91,9 @@ public class PoolCardTests : EngineTest
 	{
 		GameObject coin = PoolAsset("Coin", 0.25f);
 		ObjectPool pool = null;
-		Scene(delegate
+		LoadScene("Test", delegate
 		{
-			pool = New("Pool", 0f, 0f).AddComponent<ObjectPool>();
+			pool = new GameObject("Pool").AddComponent<ObjectPool>();
 			pool.poolPrefab = coin;
 			pool.maxPoolSize = 2;
 		});
@@ -149,58 +123,45 @@ public class PoolCardTests : EngineTest
 		Assert.Equal(2, ((ObjectPool)AutoInstance.GetInstance(poolAsset)).poolSize);
 	}
 
-	protected CardManager cards;
-	protected CardPlayerInput input;
-	protected CardSpot spotA;
-	protected CardSpot spotB;
-	protected SpriteText movesText;
+	CardManager cards;
+	CardPlayerInput input;
+	CardSpot spotA;
+	CardSpot spotB;
+	SpriteText movesText;
 
-	protected void CardScene()
+	void CardScene()
 	{
 		GameObject card = Engine.NewAsset("Card");
 		card.AddComponent<BoxCollider2D>();
 		card.AddComponent<SpriteRenderer>();
 		card.AddComponent<CardInstance>();
-		Scene(delegate
+		LoadScene("Test", delegate
 		{
-			Camera();
-			GameObject game = New("CardGame", 0f, 0f);
+			Stand();
+			GameObject game = new GameObject("CardGame");
 			game.AddComponent<CardBaseGame>();
 			game.AddComponent<BaseGameResponse>();
-			cards = New("Cards", 0f, 0f).AddComponent<CardManager>();
+			cards = new GameObject("Cards").AddComponent<CardManager>();
 			cards.poolPrefab = card.GetComponent<CardInstance>();
 			cards.poolSize = 2;
-			input = New("Input", 0f, 0f).AddComponent<CardPlayerInput>();
+			input = new GameObject("Input").AddComponent<CardPlayerInput>();
 			input.draggingSpeed = 100f;
 			spotA = Spot("SpotA", -3f);
 			spotB = Spot("SpotB", 3f);
-			GameObject moves = New("Moves", 0f, 4f);
-			movesText = moves.AddComponent<SpriteText>();
-			movesText.charRenderer = moves.AddComponent<SpriteRenderer>();
-			movesText.areaWidth = 100f;
-			movesText.lineCount = 1;
-			SpriteTextData.LineData digits = new SpriteTextData.LineData();
-			digits.textLine = "0123456789";
-			digits.textSprites = new Sprite[10];
-			for (int i = 0; i < 10; i++)
-			{
-				digits.textSprites[i] = new Sprite(new Rect(0f, 0f, 1f, 1f));
-			}
-			movesText.spriteTextData = moves.AddComponent<SpriteTextData>();
-			movesText.spriteTextData.lineDatas = new SpriteTextData.LineData[] { digits };
-			moves.AddComponent<CardMovesUI>().movesText = movesText;
+			movesText = Text(null);
+			movesText.gameObject.AddComponent<CardMovesUI>().movesText = movesText;
 		});
 		Engine.Step(frame);
 	}
 
-	protected static CardSpot Spot(string name, float x)
+	static CardSpot Spot(string name, float x)
 	{
-		GameObject spot = New(name, x, 0f);
+		GameObject spot = New(name, null, x, 0f);
 		spot.AddComponent<BoxCollider2D>();
 		return spot.AddComponent<CardSpot>();
 	}
 
-	protected static void Drag(float fromX, float fromY, float toX, float toY)
+	static void Drag(float fromX, float fromY, float toX, float toY)
 	{
 		Point(fromX, fromY);
 		Engine.MouseDown(0);
@@ -278,11 +239,7 @@ public class PoolCardTests : EngineTest
 		CardManager.AddActionToQueue(new CardAction(0.25f, delegate { done.Add("a"); }));
 		CardManager.AddActionToQueue(new CardAction(0.1f, delegate { done.Add("b"); }));
 		CardManager.SetQueueCallback(delegate { done.Add("done"); });
-		Point(-3f, 0f);
-		Engine.MouseDown(0);
-		Engine.Step(frame);
-		Engine.MouseUp(0);
-		Engine.Step(frame);
+		ClickAt(-3f, 0f);
 		Assert.False(input.draggingCards);
 		Assert.Empty(done);
 		Engine.Step(frame);

@@ -7,9 +7,9 @@ using Xunit;
 
 public class ShopTests : EngineTest
 {
-	protected Inventory inventory;
-	protected ShopUIManager ui;
-	protected TextMesh keeper;
+	Inventory inventory;
+	ShopUIManager ui;
+	TextMesh keeper;
 
 	public ShopTests()
 	{
@@ -17,7 +17,7 @@ public class ShopTests : EngineTest
 	}
 
 	// Static events outlive a reset engine, which sends no OnDestroy.
-	protected static void ClearEvents()
+	static void ClearEvents()
 	{
 		System.EventHandler none = delegate { };
 		typeof(ShopItemButton).GetField("onClicked", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, none);
@@ -25,15 +25,7 @@ public class ShopTests : EngineTest
 		typeof(ShopNavigationButton).GetField("NavigationButtonClicked", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, none);
 	}
 
-	protected static GameObject New(string name, Transform parent, float x, float y)
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = parent;
-		obj.transform.position = new Vector3(x, y, 0f);
-		return obj;
-	}
-
-	protected static ShopItemUnlockablePair Pair(string name, int price, int stock)
+	static ShopItemUnlockablePair Pair(string name, int price, int stock)
 	{
 		ShopItemUnlockablePair pair = new ShopItemUnlockablePair();
 		pair.shopItemPrefab = Engine.NewAsset(name).AddComponent<ShopItem>();
@@ -44,16 +36,13 @@ public class ShopTests : EngineTest
 		return pair;
 	}
 
-	protected static void NavButton(string name, ShopNavigationAction action, float x, float y)
+	static void NavButton(string name, ShopNavigationAction action, float x, float y)
 	{
-		GameObject obj = New(name, null, x, y);
-		obj.AddComponent<BoxCollider2D>();
-		obj.AddComponent<Button2D>();
-		obj.AddComponent<ShopNavigationButton>().action = action;
+		Button(name, null, x, y, 0).gameObject.AddComponent<ShopNavigationButton>().action = action;
 	}
 
 	// Two items on panels of one: Hat (3, one in stock) on Panel_0, Car (20) on Panel_1.
-	protected void ShopScene(int wallet)
+	void ShopScene(int wallet)
 	{
 		GameObject button = Engine.NewAsset("ItemButton");
 		button.AddComponent<BoxCollider2D>();
@@ -62,42 +51,25 @@ public class ShopTests : EngineTest
 		itemButton.itemSpriteRenderer = button.AddComponent<SpriteRenderer>();
 		itemButton.currencyLabel = button.AddComponent<TextMesh>();
 		List<ShopItemUnlockablePair> pairs = new List<ShopItemUnlockablePair> { Pair("Hat", 3, 1), Pair("Car", 20, 2) };
-		Engine.AddScene("Shop", delegate
+		LoadScene("Shop", delegate
 		{
-			New("Camera", null, 0f, 0f).AddComponent<Camera>();
-			New("Buttons", null, 0f, 0f).AddComponent<Button2DManager>();
-			inventory = New("Inventory", null, 0f, 0f).AddComponent<Inventory>();
+			Stand();
+			inventory = new GameObject("Inventory").AddComponent<Inventory>();
 			inventory.wallet.amount = wallet;
-			ui = New("ShopUI", null, 0f, 0f).AddComponent<ShopUIManager>();
+			ui = new GameObject("ShopUI").AddComponent<ShopUIManager>();
 			ui.shopItemButtonPrefab = button;
 			ui.itemLocations.Add(New("Slot", ui.transform, 0f, 0f).transform);
 			ui.maxItemsOnPanel = 1;
 			keeper = New("Keeper", null, 0f, 4f).AddComponent<TextMesh>();
 			ui.shopKeeper = keeper.gameObject;
-			New("Shop", null, 0f, 0f).AddComponent<ShopManager>().shopItemUnlockablePairs = pairs;
+			new GameObject("Shop").AddComponent<ShopManager>().shopItemUnlockablePairs = pairs;
 			NavButton("Next", ShopNavigationAction.NextPanel, 3f, -3f);
 			NavButton("Close", ShopNavigationAction.CloseShop, -3f, -3f);
 			NavButton("Open", ShopNavigationAction.OpenShop, -3f, 3f);
 		});
-		Application.LoadLevel("Shop");
-		Engine.Step(frame);
 	}
 
-	protected static void Point(float x, float y)
-	{
-		Engine.mousePosition = new Vector3((x / (5f * 1024f / 768f) + 1f) * 512f, (y / 5f + 1f) * 384f, 0f);
-	}
-
-	protected static void Click(float x, float y)
-	{
-		Point(x, y);
-		Engine.MouseDown(0);
-		Engine.Step(frame);
-		Engine.MouseUp(0);
-		Engine.Step(frame);
-	}
-
-	protected UnlockableData Owned(string name)
+	UnlockableData Owned(string name)
 	{
 		return inventory.FindItemWithName(name).GetComponent<Unlockable>().unlockableData;
 	}
@@ -111,7 +83,7 @@ public class ShopTests : EngineTest
 		Assert.Equal("3", hat.currencyLabel.text);
 		Assert.False(ui.panels[1].gameObject.activeSelf);
 
-		Click(0f, 0f);
+		ClickAt(0f, 0f);
 		Assert.Equal("A Hat", keeper.text);
 		Assert.Equal(7, inventory.wallet.amount);
 		Assert.True(Owned("HatUnlock").unlocked);
@@ -119,16 +91,16 @@ public class ShopTests : EngineTest
 		Assert.Equal(ShopItemStatus.OutOfStock, hat.shopItem.currentStatus);
 		Assert.Equal(Color.red, hat.itemSpriteRenderer.color);
 
-		Click(3f, -3f);
+		ClickAt(3f, -3f);
 		Assert.False(ui.panels[0].gameObject.activeSelf);
 		Assert.True(ui.panels[1].gameObject.activeSelf);
 		Point(0f, 0f);
 		Engine.Step(frame);
 		Assert.Equal("A Car", keeper.text);
 
-		Click(-3f, -3f);
+		ClickAt(-3f, -3f);
 		Assert.False(ui.gameObject.activeSelf);
-		Click(-3f, 3f);
+		ClickAt(-3f, 3f);
 		Assert.True(ui.gameObject.activeSelf);
 	}
 
@@ -136,19 +108,16 @@ public class ShopTests : EngineTest
 	public void F12_PurchaseRefusedWhenWalletShortAndKeptAfterReload()
 	{
 		ShopScene(10);
-		Click(0f, 0f);
-		Click(3f, -3f);
-		Click(0f, 0f);
+		ClickAt(0f, 0f);
+		ClickAt(3f, -3f);
+		ClickAt(0f, 0f);
 		Assert.Equal(7, inventory.wallet.amount);
 		Assert.False(Owned("CarUnlock").unlocked);
 		Assert.Equal(2, ui.panels[1].GetComponentInChildren<ShopItemButton>().shopItem.amount);
 
 		Application.Quit();
-		Engine.Reset();
-		ClearStatics(typeof(Button2DManager), "buttons", "addButtons", "removeButtons");
-		ClearStatics(typeof(AutoInstance), "objects");
+		Relaunch();
 		ClearEvents();
-		((System.Collections.IDictionary)typeof(DataPersistence).GetField("dataFiles", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 		ShopScene(10);
 		Assert.Equal(7, inventory.wallet.amount);
 		Assert.True(Owned("HatUnlock").unlocked);
@@ -159,8 +128,8 @@ public class ShopTests : EngineTest
 	[Fact]
 	public void F12_CategoryHoldsUpToMaxAndCarriesItsUnlockablesData()
 	{
-		Unlockable hat = New("Hat", null, 0f, 0f).AddComponent<Unlockable>();
-		Unlockable cap = New("Cap", null, 0f, 0f).AddComponent<Unlockable>();
+		Unlockable hat = new GameObject("Hat").AddComponent<Unlockable>();
+		Unlockable cap = new GameObject("Cap").AddComponent<Unlockable>();
 		Category hats = new Category();
 		hats.unlockables = new List<Unlockable>();
 		hats.categoryData = new CategoryData();

@@ -13,18 +13,7 @@ public class SoundTests : EngineTest
 
 	void Load()
 	{
-		Application.logMessageReceived += (text, stack, type) => Assert.False(type == LogType.Exception, text + stack);
-		Engine.AddScene("Sounds", Build);
-		Application.LoadLevel("Sounds");
-		Engine.Step(frame);
-	}
-
-	void Reload()
-	{
-		Engine.Reset();
-		ClearStatics(typeof(AutoInstance), "objects");
-		((System.Collections.IDictionary)typeof(DataPersist.DataPersistence).GetField("dataFiles", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-		Load();
+		LoadScene("Sounds", Build);
 	}
 
 	void Build()
@@ -135,7 +124,8 @@ public class SoundTests : EngineTest
 		Assert.Equal(0.25f, source.volume);
 		master.muted = true;
 
-		Reload();
+		Relaunch();
+		Load();
 		Assert.True(master.muted);
 		Assert.Equal(0.5f, effects.groupData.volume);
 		Assert.Equal(0f, GameSoundManager.PlaySound(hit, Vector3.zero).audioSource.volume);

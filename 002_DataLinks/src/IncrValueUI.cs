@@ -4,8 +4,8 @@ using UnityEngine;
 public class IncrValueUI : MonoBehaviour
 {
 	public SpriteText showText;
-	// share of the remaining difference counted per second; the last unit takes 1 / incrSpeed seconds
-	public float incrSpeed = 5f;
+	// share of the remaining difference counted per second; the last unit takes a fifth of a second
+	protected const float incrSpeed = 5f;
 
 	protected int value;
 	protected float showValue;

@@ -5,11 +5,8 @@ using UnityEngine;
 
 public class Reporter : MonoBehaviour
 {
-	// Stand-in only: every message collected, as "Type: message".
-	[NonSerialized]
-	public List<string> logs = new List<string>();
-
-	int drawn;
+	// The messages collected since the last draw, as "Type: message".
+	List<string> logs = new List<string>();
 
 	void OnEnable()
 	{
@@ -26,11 +23,11 @@ public class Reporter : MonoBehaviour
 		logs.Add(type + ": " + condition);
 	}
 
-	// There is no screen: each draw writes to the standard output the lines collected since the
-	// last one.
+	// There is no screen: each draw writes the collected lines to the standard output.
 	public void OnGUIDraw()
 	{
-		for (; drawn < logs.Count; drawn++)
-			{ Console.WriteLine("[Reporter] " + logs[drawn]); }
+		foreach (string line in logs)
+			{ Console.WriteLine("[Reporter] " + line); }
+		logs.Clear();
 	}
 }

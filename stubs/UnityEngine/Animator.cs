@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		[System.Serializable]
 		private class Clip
 		{
 			public string boolName;
@@ -42,16 +41,11 @@ namespace UnityEngine
 			clips.Add(clip);
 		}
 
-		public bool GetBool(string name)
-		{
-			bool value;
-			bools.TryGetValue(name, out value);
-			return value;
-		}
-
 		public void SetBool(string name, bool value)
 		{
-			if (GetBool(name) == value)
+			bool current;
+			bools.TryGetValue(name, out current);
+			if (current == value)
 				{ return; }
 			bools[name] = value;
 

@@ -26,11 +26,6 @@ namespace UnityEngine
 			SetLoadedLevel(0, string.Empty);
 		}
 
-		public static bool isEditor
-		{
-			get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; }
-		}
-
 		/// <summary>
 		/// The folder named by UNITY_PERSISTENT_DATA_PATH, or one under the temp folder.
 		/// </summary>

@@ -9,9 +9,5 @@ namespace UnityEngine
 		internal int level;
 
 		public bool allowSceneActivation = true;
-
-		public bool isDone { get; internal set; }
-
-		public float progress { get; internal set; }
 	}
 }

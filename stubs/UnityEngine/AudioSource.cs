@@ -15,7 +15,6 @@ namespace UnityEngine
 		public AudioRolloffMode rolloffMode;
 		public float spread;
 		public float spatialBlend;
-		public bool mute;
 
 		private bool playing;
 		private float startTime;
@@ -32,12 +31,6 @@ namespace UnityEngine
 		}
 
 		public void Stop()
-		{
-			playing = false;
-		}
-
-		// Nothing resumes a paused clip here: a later Play starts it again.
-		public void Pause()
 		{
 			playing = false;
 		}

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public class Behaviour : Component
 	{
-		bool enabledValue = true;
+		internal bool enabledValue = true;
 
 		// Lifecycle state: Awake sent, OnEnable sent (and no OnDisable since), Start sent.
 		internal bool awoken;
@@ -20,11 +20,6 @@ namespace UnityEngine
 				enabledValue = value;
 				Lifecycle.RefreshComponent(this);
 			}
-		}
-
-		internal void SetEnabledQuietly(bool value)
-		{
-			enabledValue = value;
 		}
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for Unity: a component sits on one GameObject and forwards to it.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -32,11 +30,6 @@ namespace UnityEngine
 			return gameObjectValue.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return gameObjectValue.GetComponent(type);
-		}
-
 		public T[] GetComponents<T>()
 		{
 			return gameObjectValue.GetComponents<T>();
@@ -55,16 +48,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>()
 		{
 			return gameObjectValue.GetComponentInParent<T>();
-		}
-
-		public void SendMessage(string methodName)
-		{
-			gameObjectValue.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			gameObjectValue.SendMessage(methodName, value);
 		}
 	}
 }

@@ -109,19 +109,12 @@ namespace UnityEngine
 			Lifecycle.Phase("OnGUI");
 
 			Lifecycle.FlushDestroys();
-			if (loads.Count > 0)
+			if (loads.Count > 0 && loads[0].allowSceneActivation)
 			{
 				AsyncOperation load = loads[0];
-				if (load.allowSceneActivation)
-				{
-					loads.RemoveAt(0);
-					LoadScene(load.level);
-					load.progress = 1f;
-					load.isDone = true;
-					Lifecycle.FlushDestroys();
-				}
-				else
-					{ load.progress = 0.9f; }
+				loads.RemoveAt(0);
+				LoadScene(load.level);
+				Lifecycle.FlushDestroys();
 			}
 			inFrame = false;
 		}
@@ -173,8 +166,6 @@ namespace UnityEngine
 			{
 				LoadScene(index);
 				Lifecycle.FlushDestroys();
-				load.progress = 1f;
-				load.isDone = true;
 			}
 			return load;
 		}

@@ -2,8 +2,7 @@
 namespace UnityEngine
 {
 	/// <summary>
-	/// A down or up fed before Engine.Step is seen by Input during exactly that next frame; a button
-	/// or key stays held from its down until its up.
+	/// A down or up fed before Engine.Step is seen by Input during exactly that next frame.
 	/// </summary>
 	public static partial class Engine
 	{

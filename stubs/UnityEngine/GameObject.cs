@@ -1,5 +1,4 @@
 // Stand-in for Unity: a GameObject holds its components and its active state.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -71,12 +70,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component
 		{
-			return (T)AddComponent(typeof(T));
-		}
-
-		public Component AddComponent(Type componentType)
-		{
-			return Lifecycle.AddComponent(this, componentType);
+			return (T)Lifecycle.AddComponent(this, typeof(T));
 		}
 
 		public T GetComponent<T>()
@@ -87,16 +81,6 @@ namespace UnityEngine
 					{ return (T)(object)c; }
 			}
 			return default(T);
-		}
-
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-			{
-				if (type.IsInstanceOfType(c))
-					{ return c; }
-			}
-			return null;
 		}
 
 		public T[] GetComponents<T>()

@@ -16,21 +16,14 @@ namespace UnityEngine
 
 		private static HashSet<int> mouseDowns = new HashSet<int>();
 		private static HashSet<int> mouseUps = new HashSet<int>();
-		private static HashSet<int> mouseHeld = new HashSet<int>();
 		private static HashSet<KeyCode> keyDowns = new HashSet<KeyCode>();
 		private static HashSet<KeyCode> keyUps = new HashSet<KeyCode>();
-		private static HashSet<KeyCode> keyHeld = new HashSet<KeyCode>();
 		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
 		private static Touch[] currentTouches = new Touch[0];
 
 		public static Vector3 mousePosition
 		{
 			get { return mousePositionFeed; }
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return mouseHeld.Contains(button);
 		}
 
 		public static bool GetMouseButtonDown(int button)
@@ -41,11 +34,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button)
 		{
 			return mouseUps.Contains(button);
-		}
-
-		public static bool GetKey(KeyCode key)
-		{
-			return keyHeld.Contains(key);
 		}
 
 		public static bool GetKeyDown(KeyCode key)
@@ -71,11 +59,6 @@ namespace UnityEngine
 			get { return (Touch[])currentTouches.Clone(); }
 		}
 
-		public static int touchCount
-		{
-			get { return currentTouches.Length; }
-		}
-
 		/// <summary>
 		/// Called by Engine.Step as a frame begins: what was fed since the last frame is seen during
 		/// this frame only. Touches fed last carry on as Unity's do: a touch that began or moved is
@@ -83,31 +66,10 @@ namespace UnityEngine
 		/// </summary>
 		internal static void BeginFrame()
 		{
-			mouseDowns.Clear();
-			mouseUps.Clear();
-			keyDowns.Clear();
-			keyUps.Clear();
-
-			for (int i = 0; i < queuedMouseDowns.Count; i++)
-			{
-				mouseDowns.Add(queuedMouseDowns[i]);
-				mouseHeld.Add(queuedMouseDowns[i]);
-			}
-			for (int i = 0; i < queuedMouseUps.Count; i++)
-			{
-				mouseUps.Add(queuedMouseUps[i]);
-				mouseHeld.Remove(queuedMouseUps[i]);
-			}
-			for (int i = 0; i < queuedKeyDowns.Count; i++)
-			{
-				keyDowns.Add(queuedKeyDowns[i]);
-				keyHeld.Add(queuedKeyDowns[i]);
-			}
-			for (int i = 0; i < queuedKeyUps.Count; i++)
-			{
-				keyUps.Add(queuedKeyUps[i]);
-				keyHeld.Remove(queuedKeyUps[i]);
-			}
+			mouseDowns = new HashSet<int>(queuedMouseDowns);
+			mouseUps = new HashSet<int>(queuedMouseUps);
+			keyDowns = new HashSet<KeyCode>(queuedKeyDowns);
+			keyUps = new HashSet<KeyCode>(queuedKeyUps);
 			queuedMouseDowns.Clear();
 			queuedMouseUps.Clear();
 			queuedKeyDowns.Clear();
@@ -127,7 +89,6 @@ namespace UnityEngine
 					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 						{ continue; }
 					touch.phase = TouchPhase.Stationary;
-					touch.deltaPosition = Vector2.zero;
 					live.Add(touch);
 				}
 				currentTouches = live.ToArray();
@@ -144,10 +105,8 @@ namespace UnityEngine
 			queuedTouches = null;
 			mouseDowns.Clear();
 			mouseUps.Clear();
-			mouseHeld.Clear();
 			keyDowns.Clear();
 			keyUps.Clear();
-			keyHeld.Clear();
 			axes.Clear();
 			currentTouches = new Touch[0];
 		}

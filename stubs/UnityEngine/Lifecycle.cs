@@ -202,12 +202,8 @@ namespace UnityEngine
 		/// </summary>
 		internal static void DestroyNow(Object obj)
 		{
-			if (obj == null)
-				{ return; }
-			Component component = obj as Component;
-			if (component is Transform)
-				{ obj = component.gameObject; }
 			GameObject go = obj as GameObject;
+			Component component = obj as Component;
 			if (go != null)
 			{
 				if (go.dying)
@@ -247,8 +243,6 @@ namespace UnityEngine
 				SendDestroy(b);
 				component.destroyed = true;
 			}
-			else
-				{ obj.destroyed = true; }
 		}
 
 		static void AddTree(GameObject go, List<GameObject> all)

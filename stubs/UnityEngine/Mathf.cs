@@ -13,11 +13,6 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
-		public static int Abs(int value)
-		{
-			return Math.Abs(value);
-		}
-
 		public static float Ceil(float f)
 		{
 			return (float)Math.Ceiling(f);

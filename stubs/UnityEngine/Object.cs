@@ -46,10 +46,7 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			Object rhs = other as Object;
-			if (rhs == null && other != null && !(other is Object))
-				{ return false; }
-			return CompareBaseObjects(this, rhs);
+			return (other == null || other is Object) && CompareBaseObjects(this, other as Object);
 		}
 
 		public override int GetHashCode()

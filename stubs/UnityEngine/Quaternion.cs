@@ -24,11 +24,6 @@ namespace UnityEngine
 			return q;
 		}
 
-		public static Quaternion Euler(float x, float y, float z)
-		{
-			return Euler(new Vector3(x, y, z));
-		}
-
 		private static float Repeat360(float angle)
 		{
 			angle %= 360f;

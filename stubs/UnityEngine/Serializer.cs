@@ -111,8 +111,8 @@ namespace UnityEngine
 		/// </summary>
 		static bool IsSerializableValue(Type t)
 		{
-			return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !t.IsInterface && !t.IsGenericType
-				&& !t.IsPrimitive && !t.IsEnum && t.Assembly != system && t.Assembly != engine
+			return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !t.IsGenericType
+				&& !t.IsEnum && t.Assembly != system && t.Assembly != engine
 				&& !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t);
 		}
 
@@ -184,8 +184,6 @@ namespace UnityEngine
 				return map.TryGetValue((Object)value, out mapped) ? mapped : value;
 			}
 			Type type = value.GetType();
-			if (type.IsPrimitive || type.IsEnum || value is string)
-				{ return value; }
 			if (type.IsArray)
 			{
 				Array array = (Array)value;
@@ -194,19 +192,11 @@ namespace UnityEngine
 					{ copy.SetValue(CopyValue(array.GetValue(i), map, depth), i); }
 				return copy;
 			}
-			if (IsList(type) || (value is IDictionary && type.GetConstructor(Type.EmptyTypes) != null))
+			if (IsList(type))
 			{
-				object copy = Activator.CreateInstance(type);
-				if (value is IList)
-				{
-					foreach (object item in (IList)value)
-						{ ((IList)copy).Add(CopyValue(item, map, depth)); }
-				}
-				else
-				{
-					foreach (DictionaryEntry entry in (IDictionary)value)
-						{ ((IDictionary)copy).Add(CopyValue(entry.Key, map, depth), CopyValue(entry.Value, map, depth)); }
-				}
+				IList copy = (IList)Activator.CreateInstance(type);
+				foreach (object item in (IList)value)
+					{ copy.Add(CopyValue(item, map, depth)); }
 				return copy;
 			}
 			if (IsSerializableValue(type) && depth < maxDepth)
@@ -220,24 +210,16 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// A new object per component (constructor, so field initializers run), then the copied
-		/// fields; the copy keeps the original's active state and wakes before this returns. A
-		/// component gives back the copy's component of the same type.
+		/// A GameObject or a component's GameObject is copied: a new object per component
+		/// (constructor, so field initializers run), then the copied fields; the copy keeps the
+		/// original's active state and wakes before this returns. A component gives back the copy's
+		/// component of the same type.
 		/// </summary>
 		internal static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject;
 			if (original is Component)
 				{ source = ((Component)original).gameObject; }
-			if (source == null)
-			{
-				Object copy = (Object)New(original.GetType());
-				CopyFields(original, copy, new Dictionary<Object, Object>());
-				Fill(copy);
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
-
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject clone = null;
 			Lifecycle.Deferred(delegate
@@ -282,7 +264,7 @@ namespace UnityEngine
 					{ continue; }
 				Component copy = Lifecycle.Attach(go, (Component)Activator.CreateInstance(c.GetType(), true));
 				if (c is Behaviour)
-					{ ((Behaviour)copy).SetEnabledQuietly(((Behaviour)c).enabled); }
+					{ ((Behaviour)copy).enabledValue = ((Behaviour)c).enabledValue; }
 				map[c] = copy;
 			}
 			foreach (Transform child in source.transform.children)

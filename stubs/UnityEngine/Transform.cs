@@ -12,11 +12,10 @@ namespace UnityEngine
 		internal Transform parentValue;
 		internal List<Transform> children = new List<Transform>();
 
-		Vector3 localEuler;
+		Quaternion localRotation;
 
 		internal Transform()
 		{
-			localPosition = Vector3.zero;
 			localScale = Vector3.one;
 		}
 
@@ -32,69 +31,44 @@ namespace UnityEngine
 
 		public Vector3 localEulerAngles
 		{
-			get { return Wrap(localEuler); }
-			set { localEuler = value; }
-		}
-
-		public Vector3 eulerAngles
-		{
-			get { return parentValue == null ? Wrap(localEuler) : Wrap(parentValue.eulerAngles + localEuler); }
-			set { localEuler = parentValue == null ? value : value - parentValue.eulerAngles; }
+			get { return localRotation.eulerAngles; }
+			set { localRotation = Quaternion.Euler(value); }
 		}
 
 		public Quaternion rotation
 		{
-			get { return Quaternion.Euler(eulerAngles); }
-			set { eulerAngles = value.eulerAngles; }
+			get { return parentValue == null ? localRotation : Quaternion.Euler(parentValue.eulerAngles + localEulerAngles); }
+			set { localEulerAngles = parentValue == null ? value.eulerAngles : value.eulerAngles - parentValue.eulerAngles; }
 		}
 
-		static Vector3 Wrap(Vector3 angles)
+		public Vector3 eulerAngles
 		{
-			return new Vector3(Wrap(angles.x), Wrap(angles.y), Wrap(angles.z));
-		}
-
-		static float Wrap(float angle)
-		{
-			angle %= 360f;
-			return angle < 0f ? angle + 360f : angle;
-		}
-
-		public Transform parent
-		{
-			get { return parentValue; }
-			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value); }
 		}
 
 		/// <summary>
-		/// Moving under an inactive parent (or out of one) enables or disables the components.
+		/// Setting it keeps the world position and angles; moving under an inactive parent (or out of
+		/// one) enables or disables the components.
 		/// </summary>
-		public void SetParent(Transform parent, bool worldPositionStays)
+		public Transform parent
 		{
-			if (parent == parentValue)
-				{ return; }
-			Vector3 worldPosition = position;
-			Vector3 worldAngles = eulerAngles;
-			if (parentValue != null)
-				{ parentValue.children.Remove(this); }
-			parentValue = parent;
-			if (parent != null)
-				{ parent.children.Add(this); }
-			if (worldPositionStays)
+			get { return parentValue; }
+			set
 			{
+				if (value == parentValue)
+					{ return; }
+				Vector3 worldPosition = position;
+				Vector3 worldAngles = eulerAngles;
+				if (parentValue != null)
+					{ parentValue.children.Remove(this); }
+				parentValue = value;
+				if (value != null)
+					{ value.children.Add(this); }
 				position = worldPosition;
 				eulerAngles = worldAngles;
+				Lifecycle.Refresh(gameObject);
 			}
-			Lifecycle.Refresh(gameObject);
-		}
-
-		public Transform root
-		{
-			get { return parentValue == null ? this : parentValue.root; }
 		}
 
 		public int childCount
@@ -105,30 +79,6 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return children[index];
-		}
-
-		/// <summary>
-		/// A child by name, or a path of names split by '/'.
-		/// </summary>
-		public Transform Find(string name)
-		{
-			Transform found = this;
-			foreach (string part in name.Split('/'))
-			{
-				Transform next = null;
-				foreach (Transform child in found.children)
-				{
-					if (child.name == part)
-					{
-						next = child;
-						break;
-					}
-				}
-				if (next == null)
-					{ return null; }
-				found = next;
-			}
-			return found;
 		}
 	}
 }

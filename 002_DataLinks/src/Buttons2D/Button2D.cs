@@ -5,8 +5,8 @@ namespace Buttons2D
 {
 	/// <summary>
 	/// A 2D button. Button2DManager sends it the pointer, and it passes hover, press, release and
-	/// lock on to the Button2DResponses on its object. A button in a hidden menu takes no clicks,
-	/// because its collider then overlaps nothing.
+	/// lock on to the Button2DResponses on its object. It is registered with the manager only while
+	/// enabled, so a button in a hidden menu takes no clicks.
 	/// </summary>
 	public class Button2D : MonoBehaviour
 	{

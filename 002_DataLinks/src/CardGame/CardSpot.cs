@@ -17,8 +17,6 @@ namespace CardGame
 		public Collider2D spotCollider;
 		public Vector3 stackOffset = new Vector3(0, -0.3f, -0.01f);
 		
-		public BaseDelegate onClick;
-		
 		protected List<CardInstance> cards = new List<CardInstance>();
 
 		void Awake()
@@ -37,10 +35,9 @@ namespace CardGame
 			spots.Remove(this);
 		}
 		
-		public void ClickSpot()
+		// A plain spot does nothing when clicked; a game's own spot overrides this.
+		public virtual void ClickSpot()
 		{
-			if (onClick != null)
-				onClick();
 		}
 		
 		/// <summary>

@@ -53,7 +53,6 @@ namespace DataLinks {
     }
     
     protected int attempts;
-    protected bool initialized;
     protected bool connected;
     protected BoolDelegate onInternetChange;
     
@@ -72,60 +71,24 @@ namespace DataLinks {
         }
         GetComponent<DataLinkLeaderboards>().InternetConnectionChange(connected);
         GetComponent<DataLinkPersistence>().InternetConnectionChange(connected);
-        DataLinkModule[] modules = GetModules();
-        for (int i = 0; i < modules.Length; i++) {
-          modules[i].InternetConnectionChange(connected);
-        }
       }
     }
     
     /// <summary>
-    /// Only the first call sets the modules up for the platform; onDone runs once they have all
-    /// initialized. Later calls run onDone at once. Without a DataLink there is nothing to set up.
+    /// Only the first call sets the modules up for the platform. Without a DataLink there is
+    /// nothing to set up.
     /// </summary>
     public static void Initialize(BaseDelegate onDone) {
       if (dataLink != null) {
-        dataLink.InitializeLink(onDone);
-      }
-      else if (onDone != null) {
-        onDone();
-      }
-    }
-    
-    protected void InitializeLink(BaseDelegate onDone) {
-      attempts++;
-      if (!initialized) {
-        initialized = true;
-        
-        GetComponent<DataLinkLeaderboards>().SetupLeaderBoards();
-        GetComponent<DataLinkURL>().SetupURL();
-        GetComponent<DataLinkPersistence>().SetupPersistence();
-        DataLinkModule[] modules = GetModules();
-        for (int i = 0; i < modules.Length; i++) {
-          modules[i].SetupDataLink();
+        dataLink.attempts++;
+        if (dataLink.attempts == 1) {
+          leaderboards.SetupLeaderBoards();
+          url.SetupURL();
+          dataLink.GetComponent<DataLinkPersistence>().SetupPersistence();
         }
-        InitializeModule(0, onDone);
       }
-      else if (onDone != null) {
-        onDone();
-      }
-    }
-    
-    protected DataLinkModule[] GetModules() {
-      return new DataLinkModule[] { GetComponent<DataLinkAds>(), GetComponent<DataLinkAnalytics>(), GetComponent<DataLinkAchievements>() };
-    }
-    
-    /// <summary>
-    /// The modules initialize one after the other, each starting when the one before it is done.
-    /// </summary>
-    protected void InitializeModule(int index, BaseDelegate onDone) {
-      DataLinkModule[] modules = GetModules();
-      if (index < modules.Length) {
-        modules[index].InitializeDataLink(delegate () {
-          InitializeModule(index + 1, onDone);
-        });
-      }
-      else if (onDone != null) {
+      
+      if (onDone != null) {
         onDone();
       }
     }

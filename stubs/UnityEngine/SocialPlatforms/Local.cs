@@ -1,5 +1,5 @@
 // Stand-in for Unity: UnityEngine.SocialPlatforms.Local, the platform with no service behind it.
-// It keeps what it was asked (stand-in only: reportedScores and the UI counts) and answers success.
+// It keeps the scores reported (stand-in only: reportedScores), answers success and shows nothing.
 using System;
 using System.Collections.Generic;
 
@@ -8,8 +8,6 @@ namespace UnityEngine.SocialPlatforms
 	public class Local : ISocialPlatform
 	{
 		public readonly List<KeyValuePair<string, long>> reportedScores = new List<KeyValuePair<string, long>>();
-		public int leaderboardUIShown;
-		public int achievementsUIShown;
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
@@ -20,12 +18,10 @@ namespace UnityEngine.SocialPlatforms
 
 		public void ShowLeaderboardUI()
 		{
-			leaderboardUIShown++;
 		}
 
 		public void ShowAchievementsUI()
 		{
-			achievementsUIShown++;
 		}
 	}
 }
