@@ -89,6 +89,16 @@ public class ButtonInputTests : EngineTest
 		Assert.Same(sprites.hoverSprite, look.sprite);
 		MoveTo(3f, 3f);
 		Assert.Same(sprites.baseSprite, look.sprite);
+
+		// A press dragged off the button ends where it is released.
+		MoveTo(0f, 0f);
+		Engine.MouseDown(0);
+		Engine.Step(frame);
+		MoveTo(3f, 3f);
+		Assert.Same(sprites.clickedSprite, look.sprite);
+		Engine.MouseUp(0);
+		Engine.Step(frame);
+		Assert.Same(sprites.baseSprite, look.sprite);
 	}
 
 	[Fact]
@@ -114,7 +124,7 @@ public class ButtonInputTests : EngineTest
 	}
 
 	[Fact]
-	public void F1_LockedOrReleasedOffButtonGivesNoClick()
+	public void F1_LockedButtonGivesNoClick()
 	{
 		Button2D button = null;
 		GameObject target = null;
@@ -138,19 +148,12 @@ public class ButtonInputTests : EngineTest
 		button.locked = false;
 		Assert.False(target.activeSelf);
 
-		Engine.MouseDown(0);
-		Engine.Step(frame);
-		MoveTo(3f, 3f);
-		Engine.MouseUp(0);
-		Engine.Step(frame);
-		Assert.False(target.activeSelf);
-
 		ClickAt(0f, 0f);
 		Assert.True(target.activeSelf);
 	}
 
 	[Fact]
-	public void F1_TouchLiftedOnButtonClicks()
+	public void F1_TouchThatPressedTheButtonClicksWhereverLifted()
 	{
 		GameObject target = null;
 		LoadScene("Test", () =>
@@ -159,13 +162,14 @@ public class ButtonInputTests : EngineTest
 			target = AddEnable(Button("Button", null, 0f, 0f, 0));
 		});
 		Application.platform = RuntimePlatform.Android;
-		Tap(1, TouchPhase.Began, 0f, 0f);
-		Tap(1, TouchPhase.Moved, 3f, 3f);
-		Tap(1, TouchPhase.Ended, 3f, 3f);
+		Tap(1, TouchPhase.Began, 3f, 3f);
+		Tap(1, TouchPhase.Moved, 0f, 0f);
+		Tap(1, TouchPhase.Ended, 0f, 0f);
 		Assert.False(target.activeSelf);
 
 		Tap(2, TouchPhase.Began, 0f, 0f);
-		Tap(2, TouchPhase.Ended, 0f, 0f);
+		Tap(2, TouchPhase.Moved, 3f, 3f);
+		Tap(2, TouchPhase.Ended, 3f, 3f);
 		Assert.True(target.activeSelf);
 	}
 
@@ -224,10 +228,13 @@ public class ButtonInputTests : EngineTest
 		Assert.Equal(1f, slider.sliderHandle.position.x, 3);
 		Assert.Equal(-6f, area.position.y, 3);
 
+		// Dragged past its end and released off the slider, it stays there.
+		MoveTo(3f, 0f);
+		Assert.Equal(1f, slider.sliderPercentage, 3);
 		Engine.MouseUp(0);
 		Engine.Step(frame);
 		MoveTo(-1f, 0f);
-		Assert.Equal(0.75f, slider.sliderPercentage, 3);
+		Assert.Equal(1f, slider.sliderPercentage, 3);
 	}
 
 	[Fact]

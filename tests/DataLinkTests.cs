@@ -132,8 +132,12 @@ public class DataLinkTests : EngineTest
 		Engine.Step(frame);
 		Assert.False(button.locked);
 		board.SubmitScore(20, () => done++);
-		Assert.Equal(2, done);
-		Assert.Equal(new[] { new KeyValuePair<string, long>("ios", 20) }, ((UnityEngine.SocialPlatforms.Local)Social.Active).reportedScores);
+		UnityEngine.SocialPlatforms.Local gameCenter = (UnityEngine.SocialPlatforms.Local)Social.Active;
+		Assert.Empty(gameCenter.reportedScores);
+		gameCenter.authenticated = true;
+		board.SubmitScore(30, () => done++);
+		Assert.Equal(3, done);
+		Assert.Equal(new[] { new KeyValuePair<string, long>("ios", 30) }, gameCenter.reportedScores);
 	}
 
 	[Fact]

@@ -72,6 +72,9 @@ public class PersistLayoutTests : EngineTest
 	[Fact]
 	public void F3_DeletePersistenceDeletesGameSavesButKeepsSoundFile()
 	{
+		DataPersistence.GetDataFile<InventoryPersistence>().Save();
+		string unreadPath = Path.Combine(Application.persistentDataPath, "Inventory");
+		Relaunch();
 		GameSoundPersistence sound = DataPersistence.GetDataFile<GameSoundPersistence>();
 		sound.mainData = new SoundData() { volume = 0.5f, muted = true };
 		sound.Save();
@@ -83,6 +86,7 @@ public class PersistLayoutTests : EngineTest
 
 		DataPersistence.DeletePersistence();
 		Assert.False(File.Exists(gamePath));
+		Assert.False(File.Exists(unreadPath));
 		game.Save();
 		Assert.False(File.Exists(gamePath));
 		Assert.False(DataPersistence.GetDataFile<C_Persistence>().frozen);

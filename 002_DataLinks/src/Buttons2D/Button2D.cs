@@ -155,15 +155,15 @@ namespace Buttons2D
 		}
 		
 		/// <summary>
-		/// Sent to every button: a pressed one is released, and it is a click only when the
-		/// pointer is still over it and it is not locked.
+		/// Sent to every button: a pressed one is released, and unless it is locked its responses
+		/// hear it wherever the pointer is, so a press that drags off the button still ends.
 		/// </summary>
 		public void LeftClickedUp()
 		{
 			if (leftDown)
 			{
 				leftDown = false;
-				if (isHovered && !isLocked)
+				if (!isLocked)
 				{
 					for (int i = 0; i < responses.Count; i++)
 					{
@@ -178,7 +178,7 @@ namespace Buttons2D
 			if (rightDown)
 			{
 				rightDown = false;
-				if (isHovered && !isLocked)
+				if (!isLocked)
 				{
 					for (int i = 0; i < responses.Count; i++)
 					{

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
@@ -53,18 +54,21 @@ namespace DataPersist
 		}
 		
 		/// <summary>
-		/// Deletes every deletable file that was handed out, on disk and here; the next GetDataFile
-		/// gives a new one.
+		/// Deletes every deletable file of the program, read or not, on disk and here; the next
+		/// GetDataFile gives a new one.
 		/// </summary>
 		public static void DeletePersistence()
 		{
-			List<string> paths = new List<string>(dataFiles.Keys);
-			for (int i = 0; i < paths.Count; i++)
+			foreach (Type type in typeof(DataFile).Assembly.GetTypes())
 			{
-				if (dataFiles[paths[i]].deletable)
+				if (type.IsSubclassOf(typeof(DataFile)) && !type.IsAbstract)
 				{
-					File.Delete(paths[i]);
-					dataFiles.Remove(paths[i]);
+					DataFile dataFile = (DataFile)Activator.CreateInstance(type);
+					if (dataFile.deletable)
+					{
+						File.Delete(dataFile.filePath);
+						dataFiles.Remove(dataFile.filePath);
+					}
 				}
 			}
 		}
