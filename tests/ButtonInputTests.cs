@@ -54,12 +54,6 @@ public class ButtonInputTests : EngineTest
 		Engine.Step(frame);
 	}
 
-	static void Tap(int finger, TouchPhase phase, float x, float y)
-	{
-		Engine.SetTouches(new Touch() { fingerId = finger, phase = phase, position = Program.ScreenPoint(new Vector3(x, y, 0f)) });
-		Engine.Step(frame);
-	}
-
 	[Fact]
 	public void F1_ButtonHoverPressAndReleaseReachResponses()
 	{

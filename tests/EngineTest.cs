@@ -129,6 +129,15 @@ public abstract class EngineTest : IDisposable
 	}
 
 	/// <summary>
+	/// One finger's touch over a world point, through the main camera, for one frame.
+	/// </summary>
+	protected static void Tap(int finger, TouchPhase phase, float x, float y)
+	{
+		Engine.SetTouches(new Touch() { fingerId = finger, phase = phase, position = Program.ScreenPoint(new Vector3(x, y, 0f)) });
+		Engine.Step(frame);
+	}
+
+	/// <summary>
 	/// A camera at the origin, 5 units up and down, and the button manager.
 	/// </summary>
 	protected static Camera Stand()

@@ -191,6 +191,24 @@ public class PoolCardTests : EngineTest
 	}
 
 	[Fact]
+	public void F11_TouchDragsStackOntoSpotOnMobile()
+	{
+		CardScene();
+		CardInstance c0 = cards.GetNewCard();
+		CardInstance c1 = cards.GetNewCard();
+		spotA.DropCardStack(new List<CardInstance> { c0, c1 }, true);
+		Application.platform = RuntimePlatform.Android;
+
+		Tap(1, TouchPhase.Began, -3f, 0.4f);
+		Assert.True(input.draggingCards);
+		Tap(1, TouchPhase.Moved, 3f, 0f);
+		Tap(1, TouchPhase.Ended, 3f, 0f);
+		Assert.Same(spotB, c0.spot);
+		Assert.Same(spotB, c1.spot);
+		Assert.Equal(1, CardBaseGame.baseCardGame.moves);
+	}
+
+	[Fact]
 	public void F11_StackDroppedNowhereOrOnItsOwnSpotGoesBackUncounted()
 	{
 		CardScene();

@@ -93,6 +93,18 @@ namespace UnityEngine
 				}
 				currentTouches = live.ToArray();
 			}
+
+			// As Unity's simulateMouseWithTouches, on by default: the first touch drives the mouse's
+			// position and button 0.
+			if (currentTouches.Length > 0)
+			{
+				Touch first = currentTouches[0];
+				mousePositionFeed = first.position;
+				if (first.phase == TouchPhase.Began)
+					{ mouseDowns.Add(0); }
+				else if (first.phase == TouchPhase.Ended || first.phase == TouchPhase.Canceled)
+					{ mouseUps.Add(0); }
+			}
 		}
 
 		internal static void ResetStandIn()

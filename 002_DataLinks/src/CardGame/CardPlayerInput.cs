@@ -62,7 +62,23 @@ namespace CardGame
 		
 		protected void TouchInput()
 		{
+			Touch[] touches = Input.touches;
 			
+			if (!draggingCards)
+			{
+				// Every touch is a pickup position.
+				pickupPositions = new List<Vector2>();
+				for (int i = 0; i < touches.Length; i++)
+				{
+					pickupPositions.Add(Camera.main.ScreenToWorldPoint(touches[i].position));
+				}
+				
+				ClickingInput();
+			}
+			else if (touches.Length > 0)
+			{
+				DragCardsToPos(Camera.main.ScreenToWorldPoint(touches[0].position));
+			}
 		}
 		
 		/// <summary>
