@@ -199,6 +199,12 @@ public class GameUnitTests : EngineTest
 		Assert.Contains("menu: BustedMenu", shown);
 		Assert.DoesNotContain("menu: ResumeMenu", shown);
 		Assert.True(Manager.frozen);
+
+		// Resuming from a pause leaves the busted menu open.
+		Engine.Pause(true);
+		Engine.Pause(false);
+		Wait(0.3f);
+		Assert.Contains("menu: BustedMenu", Show());
 	}
 
 	[Fact]

@@ -159,4 +159,36 @@ public class SoundTests : EngineTest
 		Wait(1.2f);
 		Assert.False(players[1].gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void MusicFadesInOnlyToItsGroupsVolume()
+	{
+		withMusic = true;
+		Load();
+		Wait(0.5f);
+		AudioSource a = manager.soundPlayerPool[0].audioSource;
+		SoundGroup group = MusicManager.music.musicGroup;
+		group.muted = true;
+		Wait(1f);
+		Assert.Equal(0f, a.volume);
+		group.volume = 0.5f;
+		group.muted = false;
+		Wait(1f);
+		Assert.Equal(0.5f, a.volume);
+	}
+
+	[Fact]
+	public void PlayingTheTrackFadingOutAfterAStopCancelsTheStop()
+	{
+		withMusic = true;
+		Load();
+		Wait(1f);
+		AudioSource a = manager.soundPlayerPool[0].audioSource;
+		MusicManager.StopMusic();
+		Wait(1f);
+		MusicManager.PlayMusic(trackA);
+		Wait(3f);
+		Assert.True(a.isPlaying);
+		Assert.Equal(1f, a.volume);
+	}
 }

@@ -237,7 +237,10 @@ public class C_UnitManager: MonoBehaviour
 			value = money.amount - value;
 			earnedWhileAwayDisplay.UpdateDisplay(value);
 
-			C_MenuManager.menuManager.OpenResumeMenu();
+			if(! bustedManager.bustedData.busted)
+			{
+				C_MenuManager.menuManager.OpenResumeMenu();
+			}
 		}
 	}
 

@@ -107,13 +107,14 @@ namespace GameSounds
 				return;
 			}
 			
+			// A play request cancels a stop, so a track still fading out comes back.
+			stoppingAll = false;
+			
 			// already playing
 			if(musicPlayers.Count > 0 && musicPlayers[0].audioSource.clip == playMusic.soundPlayData.clip)
 			{	
 				return;
 			}
-			
-			stoppingAll = false;
 			
 			// This assumes the pool has a free player; a null result would throw here.
 			GameSoundPlayer newPlayer = GameSoundManager.PlaySound(playMusic, Vector3.zero);
@@ -240,13 +241,13 @@ namespace GameSounds
 				// Crossfade to start
 				if(crossFadeTime > 0)
 				{
-					if(musicPlayers.Count >= 1 && musicPlayers[0].audioSource.volume < 1)
+					if(musicPlayers.Count >= 1 && musicPlayers[0].audioSource.volume < FullVolume(musicPlayers[0]))
 					{
-						// The new track fades in toward 1 at volume/crossFadeTime per second. This
-						// ceiling of 1 ignores the volume scaling used in OnSoundChange.
+						// The new track fades in at volume/crossFadeTime per second, up to the
+						// level that OnSoundChange sets.
 						musicPlayers[0].audioSource.volume += (volume / crossFadeTime) * Time.deltaTime;
-						if(musicPlayers[0].audioSource.volume > 1)
-						{	musicPlayers[0].audioSource.volume = 1; }
+						if(musicPlayers[0].audioSource.volume > FullVolume(musicPlayers[0]))
+						{	musicPlayers[0].audioSource.volume = FullVolume(musicPlayers[0]); }
 					}
 					
 					if(musicPlayers.Count >= 2)
@@ -281,8 +282,13 @@ namespace GameSounds
 		{
 			for(int iSong = 0; iSong < musicPlayers.Count; iSong++)
 			{
-				musicPlayers[iSong].audioSource.volume = musicPlayers[iSong].originalVolume * volume * musicGroup.volume;
+				musicPlayers[iSong].audioSource.volume = FullVolume(musicPlayers[iSong]);
 			}
+		}
+		
+		protected float FullVolume(GameSoundPlayer player)
+		{
+			return player.originalVolume * volume * musicGroup.volume;
 		}
 	}
 }
