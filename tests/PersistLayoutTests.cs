@@ -146,23 +146,30 @@ public class PersistLayoutTests : EngineTest
 		Assert.False(mouseHint.activeSelf);
 	}
 
-	[Fact]
-	public void F13_SpriteTextWrapsLinesAndReusesSprites()
+	// A text of two lines, 25 wide, whose font has the given characters, each 10 wide.
+	static SpriteText LoadText(string font, SpriteText.Alignment alignment)
 	{
 		SpriteText text = null;
 		LoadScene("Test", () =>
 		{
-			Rect wide = new Rect(0f, 0f, 10f, 10f);
-			SpriteTextData data = new GameObject("Font").AddComponent<SpriteTextData>();
-			data.lineDatas = new SpriteTextData.LineData[] { new SpriteTextData.LineData() { textLine = "AB", textSprites = new Sprite[] { new Sprite(wide), new Sprite(wide) } } };
-			GameObject go = new GameObject("Text");
-			text = go.AddComponent<SpriteText>();
-			text.spriteTextData = data;
-			text.charRenderer = go.AddComponent<SpriteRenderer>();
+			text = Text(null);
+			text.spriteTextData.lineDatas = new SpriteTextData.LineData[] { new SpriteTextData.LineData() { textLine = font, textSprites = new Sprite[font.Length] } };
+			for (int i = 0; i < font.Length; i++)
+			{
+				text.spriteTextData.lineDatas[0].textSprites[i] = new Sprite(new Rect(0f, 0f, 10f, 10f));
+			}
 			text.hopDistance = new Vector2(0f, 10f);
 			text.areaWidth = 25f;
 			text.lineCount = 2;
+			text.alignment = alignment;
 		});
+		return text;
+	}
+
+	[Fact]
+	public void F13_SpriteTextWrapsLinesAndReusesSprites()
+	{
+		SpriteText text = LoadText("AB", SpriteText.Alignment.left);
 		text.text = "AB?AB";
 		SpriteRenderer[] chars = text.GetComponentsInChildren<SpriteRenderer>();
 		Assert.Equal(new Vector3(10f, 0f, 0f), chars[2].transform.localPosition);
@@ -174,6 +181,23 @@ public class PersistLayoutTests : EngineTest
 		Assert.Equal(6, text.GetComponentsInChildren<SpriteRenderer>().Length);
 		Assert.True(chars[1].enabled);
 		Assert.False(chars[2].enabled);
+
+		// Past the last line nothing more is shown.
+		text.text = "ABABA";
+		Assert.True(chars[4].enabled);
+		Assert.False(chars[5].enabled);
+	}
+
+	[Fact]
+	public void F13_RightAlignedSpriteTextSkipsALeadingSpace()
+	{
+		SpriteText text = LoadText("45", SpriteText.Alignment.right);
+		text.text = " 45";
+		SpriteRenderer[] chars = text.GetComponentsInChildren<SpriteRenderer>();
+		Assert.False(chars[1].enabled);
+		Assert.Equal(new Vector3(-10f, 0f, 0f), chars[2].transform.localPosition);
+		Assert.Equal(Vector3.zero, chars[3].transform.localPosition);
+		Assert.True(chars[2].enabled && chars[3].enabled);
 	}
 
 	[Fact]

@@ -136,15 +136,6 @@ public class SpriteText : MonoBehaviour
 
 		if (currentLine < lineCount)
 		{
-			// A space at the start of a line is skipped but still uses up a slot.
-			if (workingX == 0 && c == ' ')
-			{
-				textLength++;
-				return;
-			}
-		
-			Sprite item = spriteTextData.GetSprite(c);
-
 			// get/create a pooled text sprite
 			SpriteRenderer textChar = null;
 			
@@ -155,12 +146,18 @@ public class SpriteText : MonoBehaviour
 			else
 				{ textChar = AddSpriteRenderer(); }
 			
+			// A space at the start of a line is skipped but still uses up a slot.
+			if (workingX == 0 && c == ' ')
+			{
+				textLength++;
+				return;
+			}
+		
+			Sprite item = spriteTextData.GetSprite(c);
+
 			// A character with no sprite in the font draws nothing but still uses up a slot.
 			if (textChar != null && item != null)
 			{
-				textChar.sprite = item;
-				textChar.enabled = true;
-
 				float testCurrentLine = workingX + item.rect.width;
 
 				// Wrapping happens per character rather than per word; a space never starts a new
@@ -169,12 +166,13 @@ public class SpriteText : MonoBehaviour
 				{
 					NextLine();
 					
-					// Text past the last line is cut off. The sprite already assigned stays
-					// visible.
+					// Text past the last line is cut off.
 					if (currentLine >= lineCount)
 						{ return; }
 				}
 
+				textChar.sprite = item;
+				textChar.enabled = true;
 				textChar.transform.localPosition = new Vector3(startX + workingX, startY + workingY - currentLine * hopDistance.y, 0);
 				textChar.color = textColor;
 
