@@ -252,8 +252,6 @@ public class SceneBuilder
 		unit.revenueMultiplier = 1;
 		unit.autoRunHours = hours;
 		unit.autoRunRevenueMult = 1;
-		// The run timer shows the full run length before the first run.
-		unit.unitData.runTotalTime = runTime;
 		return unit;
 	}
 

@@ -82,4 +82,31 @@ public class GameStartTests : EngineTest
 		Wait(3f);
 		Assert.Equal(earned, Manager.money.amount);
 	}
+
+	[Fact]
+	public void G1_OfflineRunsStopWhereAutomationEndsAndGoOnForAlwaysAutomated()
+	{
+		Play();
+		Click("NotBought/BuyButton");
+		Wait(2f);
+		C_Unit cop = Manager.unitProxies[0];
+
+		// Automation ends before the run in progress does: that run alone is paid.
+		cop.unitData.runProgressTime = 0.8f;
+		cop.unitData.autoRunTimer = 0.5f;
+		cop.SimulateRun(5);
+		Assert.Equal(100, Manager.money.amount);
+
+		// Always automated: the run in progress and four more are paid, and the next is under way.
+		cop.unitData.autoRun = true;
+		cop.unitData.runProgressTime = 0.5f;
+		cop.SimulateRun(5);
+		Assert.Equal(600, Manager.money.amount);
+		Assert.Equal(0.5f, cop.unitData.runProgressTime, 3);
+
+		// A second manager leaves the first in place.
+		C_UnitManager manager = Manager;
+		new GameObject("Duplicate").AddComponent<C_UnitManager>();
+		Assert.Same(manager, Manager);
+	}
 }

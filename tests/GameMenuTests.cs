@@ -208,6 +208,9 @@ public class GameMenuTests : EngineTest
 		Wait(frame);
 		Click("BuyButton", 2);
 		Assert.Contains("TutorialSteps/Step3", Show());
+		Restart();
+		Click("ResumeButton");
+		Assert.Contains("TutorialSteps/Step3", Show());
 		Wait(5.1f);
 		Assert.DoesNotContain("TutorialSteps/Step", Show());
 	}

@@ -35,6 +35,15 @@ public class C_Tutorial: MonoBehaviour, DataPersist.DataInterface
 		C_UnitManager.unitManager.unitProxies[1].onBuyTimerEnd += BuyEndSecond;
 
 		C_UnitManager.unitManager.onUnitBought += UnitBought;
+
+		// A step 3 loaded open still waits for the end of the buy that opened it.
+		for(int i = 0; i < C_UnitManager.unitManager.unitProxies.Count; i++)
+		{
+			if(tutData.open && tutData.index == 3 && C_UnitManager.unitManager.unitProxies[i].unitData.buyProgressTime > 0f)
+			{
+				C_UnitManager.unitManager.unitProxies[i].onBuyTimerEnd += BuyEndThird;
+			}
+		}
 	}
 
 	protected void InitStep(int index)

@@ -313,9 +313,10 @@ public class C_Unit: AutoInstance, DataPersist.DataInterface
 		if(unitData.runProgressTime > 0f || unitData.autoRun || unitData.autoRunTimer > 0f)
 		{
 			//Based on timeRMM
-			float timeRMM = unitData.autoRunTimer;
+			float timeRMM = unitData.autoRun ? seconds : unitData.autoRunTimer;
 
-			// timeRMM is the automated time left, capped to the seconds spent away.
+			// timeRMM is the automated time left (all of it with autoRun), capped to the seconds
+			// spent away.
 			if(seconds < timeRMM)
 			{
 				timeRMM = seconds;
@@ -349,10 +350,13 @@ public class C_Unit: AutoInstance, DataPersist.DataInterface
 						unitData.runProgressTime = currentRunTime-timeRMM;
 					}
 
-					// Time away after automation ended can still finish the run that was in
-					// progress, but never more than that one.
-					float remainingTime = Mathf.Max(0f, seconds - unitData.autoRunTimer);
-					unitData.runProgressTime-=remainingTime;
+					// Time away after automation ended can still finish a run that automation
+					// started, but never more than that one.
+					float remainingTime = unitData.autoRun ? 0f : Mathf.Max(0f, seconds - unitData.autoRunTimer);
+					if(unitData.runProgressTime > 0f)
+					{
+						unitData.runProgressTime-=remainingTime;
+					}
 					if(unitData.runProgressTime < 0f)
 					{
 						C_UnitManager.unitManager.money.Increase(currentRevenue);

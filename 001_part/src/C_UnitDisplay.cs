@@ -118,7 +118,7 @@ public class C_UnitDisplay: MonoBehaviour
 		else
 		{
 			// When idle, the timer shows the full run length, rounded up to whole seconds.
-			runTimer.UpdateTime(Mathf.Max(0f, Mathf.Ceil(unit.unitData.runTotalTime)));
+			runTimer.UpdateTime(Mathf.Max(0f, Mathf.Ceil(unit.currentRunTime)));
 		}
 
 		buyDisplay.UpdateDisplay(unit.currentCost);
@@ -155,7 +155,7 @@ public class C_UnitDisplay: MonoBehaviour
 		UpdateRunButtons();
 		if(unit.unitData.runProgressTime <= 0f)
 		{
-			runTimer.UpdateTime(Mathf.Ceil(unit.unitData.runTotalTime));
+			runTimer.UpdateTime(Mathf.Ceil(unit.currentRunTime));
 		}
 
 	}

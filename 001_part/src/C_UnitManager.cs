@@ -65,11 +65,11 @@ public class C_UnitManager: MonoBehaviour
 
 	protected void InitUnitManager()
 	{
-		// A duplicate manager destroys its object but still goes on to replace the static
-		// reference.
+		// A duplicate manager destroys its object and leaves the static reference as it is.
 		if(_unitManager != null && _unitManager != this)
 		{
 			Destroy(gameObject);
+			return;
 		}
 
 		_unitManager = this;
