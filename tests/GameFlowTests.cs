@@ -244,5 +244,13 @@ public class GameFlowTests : EngineTest
 		Play(10);
 		Reload();
 		Assert.Equal(30, LevelManager.manager.currentChapter.levels[0].basicData.highScore);
+
+		// The last level completes the chapter; the menu announces it without a score run.
+		StartLevel(1);
+		Play(10);
+		Click("NextButton");
+		Wait(0.6f);
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal(string.Empty, runScoreText.text);
 	}
 }

@@ -22,7 +22,6 @@ public class GameHelperTests : EngineTest
 	public void G10_ButtonScoreAddsThroughPopupsOrStraightToTheGame()
 	{
 		BaseGame game = new GameObject("Game").AddComponent<BaseGame>();
-		game.gameObject.AddComponent<BaseGameResponse>();
 		Stand();
 		Button("ScoreButton", null, 1f, 2f, 0).gameObject.AddComponent<Button_Score>().scoreChange = 5;
 		Engine.Step(frame);
@@ -44,7 +43,6 @@ public class GameHelperTests : EngineTest
 	{
 		Engine.AddScene("Level", delegate ()
 		{
-			new GameObject("CoreDebug").AddComponent<CoreDebug>();
 			new GameObject("Game").AddComponent<BaseGame>().gameObject.AddComponent<BaseGameResponse>();
 		});
 		Application.LoadLevel("Level");

@@ -212,6 +212,25 @@ public class OverlayTransitionTests : EngineTest
 	}
 
 	[Fact]
+	public void PauseOverlayHoldsTheUnpauseUntilItHasClosed()
+	{
+		Overlays();
+		OverlayAnimated pause = Panel<OverlayAnimated>("Pause", 0);
+		BaseGame game = new GameObject("Game").AddComponent<BaseGame>();
+		game.gameObject.AddComponent<BaseGameR_Overlay>().pauseOverlay = pause;
+		Engine.Step(frame);
+		game.StartGame();
+		game.PauseGame();
+		Wait(0.5f);
+		Assert.Equal(Status.opened, pause.status);
+		game.UnpauseGame();
+		Assert.True(game.selfPaused);
+		Wait(0.5f);
+		Assert.Equal(Status.closed, pause.status);
+		Assert.False(game.selfPaused);
+	}
+
+	[Fact]
 	public void ConfirmationAnswersByButtonsAndEscape()
 	{
 		Overlays();

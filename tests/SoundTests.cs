@@ -30,8 +30,9 @@ public class SoundTests : EngineTest
 		hit = Sound("Hit", effects, 0.5f);
 		if (withMusic)
 		{
+			SoundGroup musicGroup = Group("MusicGroup", master);
 			MusicManager music = new GameObject("Music").AddComponent<MusicManager>();
-			music.musicGroup = Group("MusicGroup", master);
+			music.musicGroup = musicGroup;
 			music.crossFadeTime = 1f;
 			trackA = Sound("TrackA", null, 100f);
 			trackB = Sound("TrackB", null, 100f);
@@ -175,6 +176,12 @@ public class SoundTests : EngineTest
 		group.muted = false;
 		Wait(1f);
 		Assert.Equal(0.5f, a.volume);
+
+		// The saved group volume is applied once after a reload, not to the manager's too.
+		Relaunch();
+		Load();
+		Wait(2f);
+		Assert.Equal(0.5f, manager.soundPlayerPool[0].audioSource.volume);
 	}
 
 	[Fact]

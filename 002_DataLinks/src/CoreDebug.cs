@@ -60,7 +60,7 @@ public class CoreDebug : MonoBehaviour
 	public static bool debug
 	{
 		// check if this macro setting was compiled
-		get { return coreDebug.debugEnabled && Debug.isDebugBuild; }
+		get { return coreDebug != null && coreDebug.debugEnabled && Debug.isDebugBuild; }
 	}
 
 	public static bool cheats

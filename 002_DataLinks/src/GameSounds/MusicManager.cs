@@ -73,8 +73,8 @@ namespace GameSounds
 				musicGroup.LinkDelegate(OnSoundChange);
 			}
 			
-			// This runs even when musicGroup is null, so a music group must be assigned or found.
-			desiredVolume = musicGroup.volume;
+			// The manager starts at its own volume; the group's volume is applied per track.
+			desiredVolume = volume;
 		}
 		
 		void OnDestroy()

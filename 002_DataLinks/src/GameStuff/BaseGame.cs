@@ -38,10 +38,9 @@ namespace GameStuff
         
 		
 		/// <summary>
-		/// Created by the first AddResponse. The notify loops below expect at least one response to
-		/// have registered by then.
+		/// The responses told of each stage; a game may have none.
 		/// </summary>
-		protected List<BaseGameResponse> responses;
+		protected List<BaseGameResponse> responses = new List<BaseGameResponse>();
 		
 		
 		public enum GameStateChange { none, start, pause, unpause, pauseToggle, restart, defeat, victory, quit, next, }

@@ -67,12 +67,13 @@ namespace GameStuff
 			{
 				Overlay pauseOverlayInstance = (Overlay)AutoInstance.GetInstance( pauseOverlay );
 				
-				// The unpause completion is handed to the pause overlay's close handler.
+				// The unpause completion is handed to the pause overlay's close handler, and waits
+				// for it while the overlay is closing.
 				pauseOverlayInstance.onClose = onComplete;
 				
 				pauseOverlay.Close();
 				
-				return false;
+				return pauseOverlayInstance.status == Overlay.OverlayStatus.closing;
 			}
 			
 			return false;

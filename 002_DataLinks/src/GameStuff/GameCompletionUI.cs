@@ -35,13 +35,13 @@ public class GameCompletionUI : MonoBehaviour
 	{
 		onAnnounceCompletion.Activate(null);
 
-		// Expects the current mode to be a GameMode_ScoreRun. Otherwise run is null.
+		// Only a score run (GameMode_ScoreRun) has a score and time to show; other modes leave them.
 		GameMode_ScoreRun run = BaseMetaGame.GetGameModeType<GameMode_ScoreRun>();
 
-		if(completionScoreText != null)
+		if(completionScoreText != null && run != null)
 			completionScoreText.text = string.Empty + run.GetLastPlayScore();
 
-		if(completionTimeText != null)
+		if(completionTimeText != null && run != null)
 			completionTimeText.text = GameUtility.TimeString(run.GetLastPlayTime(), true);
 	}
 }
