@@ -230,12 +230,20 @@ public class OverlayTransitionTests : EngineTest
 		Assert.False(game.selfPaused);
 	}
 
+	// Asks for the confirmation before the Confirmation's own Awake.
+	class Asker : MonoBehaviour
+	{
+		void Awake()
+		{
+			Assert.NotNull(Confirmation.confirm);
+		}
+	}
+
 	[Fact]
 	public void ConfirmationAnswersByButtonsAndEscape()
 	{
-		Overlays();
-		ConfirmationUI ui = Dialog();
-		Engine.Step(frame);
+		ConfirmationUI ui = null;
+		LoadScene("Dialog", () => { new GameObject("Asker").AddComponent<Asker>(); Overlays(); ui = Dialog(); });
 		int yes = 0;
 		int no = 0;
 		Sprite message = new Sprite();

@@ -256,7 +256,12 @@ public class PoolCardTests : EngineTest
 		List<string> done = new List<string>();
 		CardManager.AddActionToQueue(new CardAction(0.25f, delegate { done.Add("a"); }));
 		CardManager.AddActionToQueue(new CardAction(0.1f, delegate { done.Add("b"); }));
-		CardManager.SetQueueCallback(delegate { done.Add("done"); });
+		CardManager.SetQueueCallback(delegate
+		{
+			done.Add("done");
+			CardManager.AddActionToQueue(new CardAction(0.1f, delegate { done.Add("c"); }));
+			CardManager.SetQueueCallback(delegate { done.Add("done again"); });
+		});
 		ClickAt(-3f, 0f);
 		Assert.False(input.draggingCards);
 		Assert.Empty(done);
@@ -264,7 +269,7 @@ public class PoolCardTests : EngineTest
 		Assert.Equal(new[] { "a" }, done);
 		Engine.Step(frame);
 		Wait(0.5f);
-		Assert.Equal(new[] { "a", "b", "done" }, done);
+		Assert.Equal(new[] { "a", "b", "done", "c", "done again" }, done);
 		Engine.MouseDown(0);
 		Engine.Step(frame);
 		Assert.True(input.draggingCards);

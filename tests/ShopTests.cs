@@ -41,8 +41,9 @@ public class ShopTests : EngineTest
 		Button(name, null, x, y, 0).gameObject.AddComponent<ShopNavigationButton>().action = action;
 	}
 
-	// Two items on panels of one: Hat (3, one in stock) on Panel_0, Car (20) on Panel_1.
-	void ShopScene(int wallet)
+	// Two items on panels of one: Hat (3, one in stock) on Panel_0, Car (20) on Panel_1; pairs
+	// given come first.
+	void ShopScene(int wallet, params ShopItemUnlockablePair[] first)
 	{
 		GameObject button = Engine.NewAsset("ItemButton");
 		button.AddComponent<BoxCollider2D>();
@@ -50,7 +51,7 @@ public class ShopTests : EngineTest
 		ShopItemButton itemButton = button.AddComponent<ShopItemButton>();
 		itemButton.itemSpriteRenderer = button.AddComponent<SpriteRenderer>();
 		itemButton.currencyLabel = button.AddComponent<TextMesh>();
-		List<ShopItemUnlockablePair> pairs = new List<ShopItemUnlockablePair> { Pair("Hat", 3, 1), Pair("Car", 20, 2) };
+		List<ShopItemUnlockablePair> pairs = new List<ShopItemUnlockablePair>(first) { Pair("Hat", 3, 1), Pair("Car", 20, 2) };
 		LoadScene("Shop", delegate
 		{
 			Stand();
@@ -123,6 +124,24 @@ public class ShopTests : EngineTest
 		Assert.True(Owned("HatUnlock").unlocked);
 		Assert.Equal(1, Owned("HatUnlock").amount);
 		Assert.False(Owned("CarUnlock").unlocked);
+	}
+
+	[Fact]
+	public void PairWithoutShopItemIsSkippedAndOneWithoutUnlockableSellsNothing()
+	{
+		ShopItemUnlockablePair ghost = Pair("Ghost", 1, 1);
+		ghost.shopItemPrefab = null;
+		ShopItemUnlockablePair gift = Pair("Gift", 2, 1);
+		gift.unlockablePrefab = null;
+		ShopScene(10, ghost, gift);
+		Assert.Equal("Gift", ui.panels[0].GetComponentInChildren<ShopItemButton>().shopItem.name);
+		ClickAt(0f, 0f);
+		Assert.Equal(8, inventory.wallet.amount);
+		ClickAt(3f, -3f);
+		ClickAt(0f, 0f);
+		Assert.Equal(5, inventory.wallet.amount);
+		Assert.True(Owned("HatUnlock").unlocked);
+		Assert.NotNull(inventory.FindItemWithName("GhostUnlock"));
 	}
 
 	[Fact]

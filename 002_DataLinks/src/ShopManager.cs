@@ -74,7 +74,7 @@ public class ShopManager : MonoBehaviour
 
     private void CreateShopItem(ShopItemUnlockablePair shopItemUnlockablePair)
     {
-        if(shopItemUnlockablePair.unlockablePrefab != null)
+        if(shopItemUnlockablePair.shopItemPrefab != null)
         {                
             GameObject tempShopItem = (GameObject)GameObject.Instantiate(shopItemUnlockablePair.shopItemPrefab.gameObject);
             tempShopItem.name = shopItemUnlockablePair.shopItemPrefab.name;
@@ -150,13 +150,17 @@ public class ShopManager : MonoBehaviour
         Unlockable unlockableToBuy = FindUnlockable(itemToBuy);
 
         // Stock is checked first, then the wallet. Only when SubtractFromWallet returns true is
-        // the item unlocked and one unit moved from the shop to the inventory.
+        // the item unlocked and one unit moved from the shop to the inventory; an item without an
+        // unlockable adds nothing.
         if (itemToBuy.currentStatus == ShopItemStatus.InStock)
         {
             if(inventory.SubtractFromWallet(itemToBuy.price))
             {
-                unlockableToBuy.Unlock(true);
-                unlockableToBuy.IncreaseAmount(1);
+                if (unlockableToBuy != null)
+                {
+                    unlockableToBuy.Unlock(true);
+                    unlockableToBuy.IncreaseAmount(1);
+                }
 
                 itemToBuy.ReduceAmount(1);
             }     
@@ -183,7 +187,7 @@ public class ShopManager : MonoBehaviour
 
             // Matching is by instance ID, so the instantiated shop copy must be passed, not its
             // prefab.
-            if(tempItem.GetInstanceID() == item.GetInstanceID())
+            if(tempItem != null && tempItem.GetInstanceID() == item.GetInstanceID())
             {
                 returnItem = shopItemUnlockablePairs[i].unlockableInInventory;
                 break;

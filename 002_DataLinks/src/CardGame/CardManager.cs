@@ -126,10 +126,11 @@ namespace CardGame
 						actionDelay = 0;
 						if (queueCallback != null)
 						{
-							queueCallback();
-							// Cleared after one call, so the callback fires once per emptied
-							// queue.
+							// Cleared before the call, so the callback fires once per emptied
+							// queue and may set the next one.
+							BaseDelegate callback = queueCallback;
 							queueCallback = null;
+							callback();
 						}
 						break;
 					}

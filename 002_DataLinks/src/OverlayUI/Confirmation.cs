@@ -39,7 +39,7 @@ namespace OverlayUI {
 		}
 		
 		protected void ConfirmationAwake(){
-			if(confirmHandler == null){
+			if(confirmHandler == null || confirmHandler == this){
 				confirmHandler = this;
 				DontDestroyOnLoad(gameObject);
 			} else {
