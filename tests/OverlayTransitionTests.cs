@@ -132,6 +132,13 @@ public class OverlayTransitionTests : EngineTest
 		Assert.Equal(Status.closed, menu.status);
 		Assert.False(back.fadedBack.enabled);
 		Assert.False(back.buttonBlock.gameObject.activeSelf);
+
+		// Closed before its back began to fade in: the back still hides and lets clicks through.
+		menu.Open();
+		menu.Close();
+		Wait(0.5f);
+		Click("Toggle");
+		Assert.Equal(Status.opening, menu.status);
 	}
 
 	[Fact]

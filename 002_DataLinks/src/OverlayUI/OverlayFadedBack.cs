@@ -98,7 +98,8 @@ namespace OverlayUI {
 					fadedBack.color = c;
 				}
 			} else {
-				if(fadedBack.color.a > 0){
+				// A back closed before it began to fade in still hides.
+				if(!hidden){
 					Color c = fadedBack.color;
 				
 					c.a = Mathf.Max(0, c.a - fadeOpacity * Time.deltaTime / fadeTime);
