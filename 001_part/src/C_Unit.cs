@@ -312,14 +312,14 @@ public class C_Unit: AutoInstance, DataPersist.DataInterface
 		// Offline simulation only applies to units that were running or automated.
 		if(unitData.runProgressTime > 0f || unitData.autoRun || unitData.autoRunTimer > 0f)
 		{
-			//Based on timeRMM
-			float timeRMM = unitData.autoRun ? seconds : unitData.autoRunTimer;
+			//Based on automatedTimeLeft
+			float automatedTimeLeft = unitData.autoRun ? seconds : unitData.autoRunTimer;
 
-			// timeRMM is the automated time left (all of it with autoRun), capped to the seconds
-			// spent away.
-			if(seconds < timeRMM)
+			// The automated time left (all of it with autoRun) is capped to the seconds spent
+			// away.
+			if(seconds < automatedTimeLeft)
 			{
-				timeRMM = seconds;
+				automatedTimeLeft = seconds;
 			}
 
 			if(unitData.runProgressTime > seconds)
@@ -334,20 +334,20 @@ public class C_Unit: AutoInstance, DataPersist.DataInterface
 				C_UnitManager.unitManager.money.Increase(currentRevenue);
 				unitData.runCount++;
 
-				if(timeRMM > 0f)
+				if(automatedTimeLeft > 0f)
 				{
-					timeRMM-=before;
-					//Invokes unknown number of times based on remaining runTimeRMM
-					if(timeRMM > 0f)
+					automatedTimeLeft-=before;
+					//Invokes unknown number of times based on remaining automatedTimeLeft
+					if(automatedTimeLeft > 0f)
 					{
 						// Whole extra runs that fit in the automated time are paid at once. For
 						// example, 25s left with a 10s run gives 2 runs, and the next run has 5s
 						// left on it.
-						int count = (int)(timeRMM/currentRunTime);
+						int count = (int)(automatedTimeLeft/currentRunTime);
 						C_UnitManager.unitManager.money.Increase(currentRevenue*((ulong)count));
 						unitData.runCount+=count;
-						timeRMM-=count*currentRunTime;
-						unitData.runProgressTime = currentRunTime-timeRMM;
+						automatedTimeLeft-=count*currentRunTime;
+						unitData.runProgressTime = currentRunTime-automatedTimeLeft;
 					}
 
 					// Time away after automation ended can still finish a run that automation
