@@ -16,9 +16,9 @@ public class SpreadBackground: MonoBehaviour
 			initd = true;
 			// Stretches the sprite horizontally across the screen width, measured against its
 			// normal unstretched width. This is done once, on the first Update.
-			float xLeftChunk = autoRes.right - autoRes.left;
+			float screenWidth = autoRes.right - autoRes.left;
 			Vector3 tempScale = transform.localScale;
-			tempScale.x = xLeftChunk/normalWidth;
+			tempScale.x = screenWidth/normalWidth;
 			transform.localScale = tempScale;
 		}
 	}
