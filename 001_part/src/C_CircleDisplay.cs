@@ -61,8 +61,8 @@ public class C_CircleDisplay : MonoBehaviour {
 	}
 
 	protected void SetRotation(Transform t, float z) {
-		Vector3 lowSet = t.localEulerAngles;
-		lowSet.z = z;
-		t.localEulerAngles = lowSet;
+		Vector3 angles = t.localEulerAngles;
+		angles.z = z;
+		t.localEulerAngles = angles;
 	}
 }
