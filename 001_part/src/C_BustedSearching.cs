@@ -24,9 +24,9 @@ public class C_BustedSearching : MonoBehaviour {
 		C_BustedManager bustedManager = C_UnitManager.unitManager.bustedManager;
 		Vector3 lookPos = lookingGlass.transform.position;
 		if (bustedManager.bustedData.searchTimer > 0 && bustedManager.bustedData.chosenUnitIndex >= 0 && bustedManager.bustedData.chosenUnitIndex < unitList.unitDisplays.Count) {
-			C_UnitDisplay unit = unitList.unitDisplays[bustedManager.bustedData.chosenUnitIndex];
-			Vector3 start = unit.buyProgress.progressBar.position;
-			Vector3 end = unit.buyProgress.endPoint.position;
+			C_UnitDisplay unitDisplay = unitList.unitDisplays[bustedManager.bustedData.chosenUnitIndex];
+			Vector3 start = unitDisplay.buyProgress.progressBar.position;
+			Vector3 end = unitDisplay.buyProgress.endPoint.position;
 
 			// The glass runs from the bar's end toward its start as the search timer counts down.
 			lookPos = start + (end - start) * (bustedManager.bustedData.searchTimer / bustedManager.searchTime);
