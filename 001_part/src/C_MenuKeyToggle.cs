@@ -16,8 +16,7 @@ public class C_MenuKeyToggle : InputController {
 
 	protected override bool OnKeyInputDown(KeyCode key) {
 		if (key == KeyCode.Menu) {
-			bool activeSelf = target.activeSelf;
-			target.SetActive(!activeSelf);
+			target.SetActive(!target.activeSelf);
 
 			return true;
 		}
