@@ -161,14 +161,14 @@ public class BaseMetaGameMode : MonoBehaviour
 
 	protected virtual void VictoryAnalytics()
 	{
-		// Requires BaseGame.baseGame to be set. The score is cast to float for the event value.
-		DataLink.analytics.DesignEvent("Game:Victory:Score", (float)BaseGame.baseGame.score);
+		// Requires BaseGame.baseGame to be set. The score is converted to float for the event value.
+		DataLink.analytics.DesignEvent("Game:Victory:Score", BaseGame.baseGame.score);
 		DataLink.analytics.DesignEvent("Game:Victory:Time", BaseGame.baseGame.gameTime);
 	}
 	
 	protected virtual void DefeatedAnalytics()
 	{
-		DataLink.analytics.DesignEvent("Game:Defeat:Score", (float)BaseGame.baseGame.score);
+		DataLink.analytics.DesignEvent("Game:Defeat:Score", BaseGame.baseGame.score);
 		DataLink.analytics.DesignEvent("Game:Defeat:Time", BaseGame.baseGame.gameTime);
 	}
 }

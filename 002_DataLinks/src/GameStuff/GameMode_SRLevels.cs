@@ -80,7 +80,7 @@ namespace GameStuff
 		{
 			LevelManager manager = LevelManager.manager;
 			LevelChapter ldm = manager.currentChapter;
-			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Score", (float)BaseGame.baseGame.score);
+			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Score", BaseGame.baseGame.score);
 			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
 		}
 
@@ -88,7 +88,7 @@ namespace GameStuff
 		{
 			LevelManager manager = LevelManager.manager;
 			LevelChapter ldm = manager.currentChapter;
-			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Score", (float)BaseGame.baseGame.score);
+			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Score", BaseGame.baseGame.score);
 			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
 		}
 
