@@ -28,10 +28,10 @@ namespace GameStuff
         public override int GetMetaProgressIndex()
         {
 			LevelManager manager = LevelManager.manager;
-			LevelChapter ldm = manager.currentChapter;
-			if (ldm != null)
+			LevelChapter chapter = manager.currentChapter;
+			if (chapter != null)
 			{
-				return ldm.GetLevelIndex(ldm.currentLevel);
+				return chapter.GetLevelIndex(chapter.currentLevel);
 			}
 			return 0;
         }
@@ -39,10 +39,10 @@ namespace GameStuff
 		public override int GetHighScore ()
 		{
 			LevelManager manager = LevelManager.manager;
-			LevelChapter ldm = manager.currentChapter;
-			if (ldm != null)
+			LevelChapter chapter = manager.currentChapter;
+			if (chapter != null)
 			{
-				return ldm.currentLevel.basicData.highScore;
+				return chapter.currentLevel.basicData.highScore;
 			}
 			return 0;
 		}
@@ -132,17 +132,17 @@ namespace GameStuff
 		protected override void VictoryAnalytics()
 		{
 			LevelManager manager = LevelManager.manager;
-			LevelChapter ldm = manager.currentChapter;
-			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Score", BaseGame.baseGame.score);
-			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
+			LevelChapter chapter = manager.currentChapter;
+			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(chapter) + ":" + chapter.GetLevelIndex(chapter.currentLevel) + ":Score", BaseGame.baseGame.score);
+			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(chapter) + ":" + chapter.GetLevelIndex(chapter.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
 		}
 
 		protected override void DefeatedAnalytics()
 		{
 			LevelManager manager = LevelManager.manager;
-			LevelChapter ldm = manager.currentChapter;
-			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Score", BaseGame.baseGame.score);
-			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
+			LevelChapter chapter = manager.currentChapter;
+			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(chapter) + ":" + chapter.GetLevelIndex(chapter.currentLevel) + ":Score", BaseGame.baseGame.score);
+			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(chapter) + ":" + chapter.GetLevelIndex(chapter.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
 		}
 
 		/// <summary>

@@ -79,17 +79,17 @@ namespace GameStuff
 		protected override void VictoryAnalytics()
 		{
 			LevelManager manager = LevelManager.manager;
-			LevelChapter ldm = manager.currentChapter;
-			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Score", BaseGame.baseGame.score);
-			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
+			LevelChapter chapter = manager.currentChapter;
+			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(chapter) + ":" + chapter.GetLevelIndex(chapter.currentLevel) + ":Score", BaseGame.baseGame.score);
+			DataLink.analytics.DesignEvent("Game:Victory:" + manager.GetChapterIndex(chapter) + ":" + chapter.GetLevelIndex(chapter.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
 		}
 
 		protected override void DefeatedAnalytics()
 		{
 			LevelManager manager = LevelManager.manager;
-			LevelChapter ldm = manager.currentChapter;
-			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Score", BaseGame.baseGame.score);
-			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(ldm) + ":" + ldm.GetLevelIndex(ldm.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
+			LevelChapter chapter = manager.currentChapter;
+			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(chapter) + ":" + chapter.GetLevelIndex(chapter.currentLevel) + ":Score", BaseGame.baseGame.score);
+			DataLink.analytics.DesignEvent("Game:Defeat:" + manager.GetChapterIndex(chapter) + ":" + chapter.GetLevelIndex(chapter.currentLevel) + ":Time", BaseGame.baseGame.gameTime);
 		}
 
 		/// <summary>
