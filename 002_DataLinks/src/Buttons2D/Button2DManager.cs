@@ -239,7 +239,7 @@ namespace Buttons2D
 				{
 					if (checkCameras[i] != null)
 					{
-						checkPos.Add((Vector2)checkCameras[i].ScreenToWorldPoint((Vector3)touch.position));
+						checkPos.Add((Vector2)checkCameras[i].ScreenToWorldPoint(touch.position));
 					}
 				}
 				

@@ -74,7 +74,7 @@ namespace Buttons2D
 						sliderPos = parentCam.ScreenToWorldPoint(Input.mousePosition);
 						break;
 					case PlatformType.Mobile:
-						sliderPos = parentCam.ScreenToWorldPoint((Vector3)button.touch.position);
+						sliderPos = parentCam.ScreenToWorldPoint(button.touch.position);
 						break;
 					default:
 						break;
