@@ -28,7 +28,7 @@ namespace DataLinks {
     
     public bool SubmitScore(DataLinkLB leaderboard, int score, BaseDelegate onDone) {
       // The analytics event is sent even when no module is active or the submit is rejected.
-      DataLink.analytics.DesignEvent("Leaderboard:" + leaderboard.name + ":Submit", (float)score);
+      DataLink.analytics.DesignEvent("Leaderboard:" + leaderboard.name + ":Submit", score);
       if (activeModule != null) {
         return activeModule.SubmitScore(leaderboard.GetLeaderboardID(), score, onDone);
       }
