@@ -13,7 +13,7 @@ namespace InputControl
 		
 		public Vector2 GetWorldPosition(Camera cam)
 		{
-			return (Vector2)cam.ScreenToWorldPoint((Vector3)touch.position);
+			return cam.ScreenToWorldPoint(touch.position);
 		}
 	}
 }
