@@ -23,9 +23,9 @@ namespace DataLinks {
       }
     }
     
-    public void SetDorvitec (string isExternal) {
+    public void SetDorvitec (string isDorvitec) {
       // Receives "true" or "false" from page script. Convert.ToBoolean throws on any other text.
-      externalSite = !System.Convert.ToBoolean(isExternal);
+      externalSite = !System.Convert.ToBoolean(isDorvitec);
     }
     
     public override void OpenURL(string url) {
