@@ -30,17 +30,17 @@ namespace GameSounds
 			
 			// An empty list or all-zero weights leave the clip null. Because Range can return the
 			// upper bound, rounding may also leave no match.
-			float just = Random.Range(0f, maxChance);
+			float roll = Random.Range(0f, maxChance);
 			
-			float up = 0f;
+			float chanceSum = 0f;
 			
 			AudioClip playClip = null;
 			
 			for(int iSound = 0; iSound < possibleSounds.Count; iSound++)
 			{
-				up += possibleSounds[iSound].chanceMult;
+				chanceSum += possibleSounds[iSound].chanceMult;
 				
-				if(just < up)
+				if(roll < chanceSum)
 				{
 					playClip = possibleSounds[iSound].clip;
 					break;
