@@ -168,8 +168,8 @@ public class AutoResolution : MonoBehaviour
 	{
 		updateBorders = false;
 		
-		float width = (float)Screen.width;
-		float height = (float)Screen.height;
+		float width = Screen.width;
+		float height = Screen.height;
 		float aspect = width / height;
 
 		leftOffset = -useCamera.orthographicSize * aspect;
