@@ -183,7 +183,7 @@ public class ShopManager : MonoBehaviour
         for (int i = 0; i < shopItemUnlockablePairs.Count; i++)
         {
 
-            ShopItem tempItem = shopItemUnlockablePairs[i].shopItemInShop as ShopItem;
+            ShopItem tempItem = shopItemUnlockablePairs[i].shopItemInShop;
 
             // Matching is by instance ID, so the instantiated shop copy must be passed, not its
             // prefab.
@@ -205,6 +205,6 @@ public class ShopManager : MonoBehaviour
     private void OnShopItemButtonClicked(object sender, System.EventArgs e)
     {
         ShopItemButton itemButton = sender as ShopItemButton;
-        Buy(itemButton.GetComponent<ShopItemButton>().shopItem);        
+        Buy(itemButton.shopItem);        
     }
 }
