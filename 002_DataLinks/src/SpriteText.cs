@@ -158,11 +158,11 @@ public class SpriteText : MonoBehaviour
 			// A character with no sprite in the font draws nothing but still uses up a slot.
 			if (textChar != null && item != null)
 			{
-				float testCurrentLine = workingX + item.rect.width;
+				float testLineWidth = workingX + item.rect.width;
 
 				// Wrapping happens per character rather than per word; a space never starts a new
 				// line.
-				if (testCurrentLine > areaWidth && c != ' ')
+				if (testLineWidth > areaWidth && c != ' ')
 				{
 					NextLine();
 					
