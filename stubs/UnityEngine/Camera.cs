@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		public float aspect
 		{
-			get { return (float)Screen.width / (float)Screen.height; }
+			get { return (float)Screen.width / Screen.height; }
 		}
 
 		/// <summary>
