@@ -185,7 +185,7 @@ public class SceneBuilder
 		bustedMenu.bribeFail = Text("BribeFail", bustedMenu.transform, 0f, 3.5f, "The bribe failed.").gameObject;
 		BustedOption("PlanBButton", bustedMenu.bribeFail.transform, 0f, -6.5f, "PLAN B", bustedMenu, 4);
 		string[] odds = { "30%", "50%", "70%" };
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < odds.Length; i++)
 		{
 			Button2D option = BustedOption("Bribe" + i + "Button", bustedMenu.transform, 0f, 2.2f - i * 1.2f, "BRIBE " + odds[i], bustedMenu, i);
 			bustedMenu.optionCostDisplays.Add(Money("Cost", option.transform, 1.2f, 0f));
