@@ -13,7 +13,7 @@ public class GameHelperTests : EngineTest
 	{
 		Touch touch = new Touch();
 		touch.fingerId = finger;
-		touch.position = (Vector2)Program.ScreenPoint(new Vector3(x, y, 0f));
+		touch.position = Program.ScreenPoint(new Vector3(x, y, 0f));
 		touch.phase = phase;
 		return touch;
 	}
@@ -79,8 +79,7 @@ public class GameHelperTests : EngineTest
 		Point(0f, 0f);
 		Engine.MouseDown(0);
 		Wait(0.3f);
-		float x = scale.transform.localScale.x;
-		Assert.InRange(x, 0.6f, 0.95f);
+		Assert.InRange(scale.transform.localScale.x, 0.6f, 0.95f);
 		Wait(1f);
 		Assert.Equal(Vector3.one * 0.5f, scale.transform.localScale);
 		Engine.MouseUp(0);
