@@ -312,7 +312,6 @@ public class C_Unit: AutoInstance, DataPersist.DataInterface
 		// Offline simulation only applies to units that were running or automated.
 		if(unitData.runProgressTime > 0f || unitData.autoRun || unitData.autoRunTimer > 0f)
 		{
-			//Based on automatedTimeLeft
 			float automatedTimeLeft = unitData.autoRun ? seconds : unitData.autoRunTimer;
 
 			// The automated time left (all of it with autoRun) is capped to the seconds spent
